@@ -4,7 +4,6 @@ namespace ChurchManager
     using ChurchManager.ViewWindow;
     using DevExpress.Xpf.Ribbon;
     using FirebirdSql.Data.FirebirdClient;
-    using Loading.Screen;
     using Microsoft.Win32;
     using System;
     using System.Collections;

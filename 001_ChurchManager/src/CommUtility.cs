@@ -17,10 +17,8 @@ using DevExpress.Xpf.Grid;
 using System.Net;
 using System.Net.Sockets;
 using ChurchManager.Library;
-using ChurchManager.Data;
 using FirebirdSql.Data.FirebirdClient;
 using System.Data.Common;
-using ChurchManager.Beans;
 using System.Net.Mail;
 using System.Windows.Threading;
 

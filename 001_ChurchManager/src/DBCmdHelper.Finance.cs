@@ -1,4 +1,3 @@
-using ChurchManagerLight;
 using FirebirdSql.Data.FirebirdClient;
 using System;
 using System.Data;

@@ -9,12 +9,11 @@ using System.Data;
 
 namespace ChurchManager
 {
-    public class DbCmdHelper
+    public partial class DbCmdHelper
     {
 
         #region Fields
 
-        private DbConnectorHelper dbConDataHelper;
 
         #endregion Fields
 

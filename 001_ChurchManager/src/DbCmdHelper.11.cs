@@ -196,7 +196,7 @@ namespace ChurchManager
                 CommUtility.fClose_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
 
                 System.Data.Common.DbTransaction dbTran = dbCon.BeginTransaction();
-                dbCmd.Transaction = dbTran;
+                dbCmd.Transaction = (FbTransaction)dbTran;
 
                 try
                 {
@@ -542,7 +542,7 @@ namespace ChurchManager
                 CommUtility.fClose_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
 
                 System.Data.Common.DbTransaction dbTran = dbCon.BeginTransaction();
-                dbCmd.Transaction = dbTran;
+                dbCmd.Transaction = (FbTransaction)dbTran;
 
                 try
                 {

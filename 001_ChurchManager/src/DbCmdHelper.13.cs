@@ -18,9 +18,8 @@ namespace ChurchManager
     /// Builds and runs the SQL for expense records (FINANCE_EXPENSE). Each call opens its own
     /// connection and transaction and disposes them before returning.
     /// </summary>
-    public class DbCmdHelper
+    public partial class DbCmdHelper
     {
-        private DbConnectorHelper dbConDataHelper;
 
         #region member variable 
 

@@ -9,9 +9,7 @@ using FirebirdSql.Data.FirebirdClient;
 using DevExpress.Xpf.Ribbon;
 using DevExpress.Xpf.Core.ConditionalFormatting;
 using DevExpress.Xpf.Bars;
-using Popbill;
 
-using OrderingSystem.Library.AppHelpers;
 using System.Windows.Controls;
 using System.Linq;
 using DevExpress.Xpf.Grid;

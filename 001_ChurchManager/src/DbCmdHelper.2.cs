@@ -10,10 +10,9 @@ namespace ChurchManager
     /// <summary>
     /// Db 명령 실행을 한다.
     /// </summary>
-    public class DbCmdHelper
+    public partial class DbCmdHelper
     {
 
-        private DbConnectorHelper dbConDataHelper = null;
 
         /// <summary>
         /// Crop 고객사와 Manager 정보를 수정한다.

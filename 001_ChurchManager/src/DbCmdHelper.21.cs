@@ -17,13 +17,12 @@ namespace ChurchManager {
     /// Runs the finance statistics and member-count queries. Each method opens its own Firebird
     /// connection from dbConDataHelper and disposes it before returning or throwing.
     /// </summary>
-    public class DbCmdHelper {
+    public partial class DbCmdHelper {
 
         #region Attribute
         /// <summary>
         /// Supplies a new connection for each call and the server type passed to CommUtility.
         /// </summary>
-        private DbConnectorHelper dbConDataHelper;
         #endregion
 
         /// <summary>

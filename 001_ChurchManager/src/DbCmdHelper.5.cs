@@ -1,11 +1,10 @@
-using ChurchManager.UI.Helper;
 using System;
 using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Data;
 
-using static ChurchWeb.CommUtility;
+using static ChurchManager.CommUtility;
 
 using FirebirdSql.Data.FirebirdClient;
 

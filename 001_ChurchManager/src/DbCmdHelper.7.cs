@@ -12,18 +12,14 @@ using System.Text;
 #endregion
 
 #region Base DLL Directives
-using ChurchManagerLiteNet;
-using ChurchServiceLibrary.Helper;
-using ChurchServiceLibrary;
 using FirebirdSql.Data.FirebirdClient;
 #endregion
 #endregion
 
 namespace ChurchManager
 {
-    public class DbCmdHelper
+    public partial class DbCmdHelper
     {
-        private DbConnectorHelper dbConDataHelper;
 
         private static void fApplyStatement(FbCommand cmd, Object[] statement)
         {

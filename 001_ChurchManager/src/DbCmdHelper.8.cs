@@ -16,7 +16,6 @@ using System.Media;
 
 using System.Management;
 using System.Windows.Forms;
-using ChurchManager.Class;
 using ChurchManager.Library;
 
 namespace ChurchManager

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 
 using ChurchManager;
-using ChurchManager.Master;
 using ChurchManager.Library;
 
 using System.Data;
@@ -16,7 +15,7 @@ namespace ChurchManager
     /// report. Every method opens its own connection through DbConDataHelper and closes it again
     /// before returning.
     /// </summary>
-    public class DbCmdHelper
+    public partial class DbCmdHelper
     {
         private DbConnectorHelper dbConDataHelper;
         protected internal DbConnectorHelper DbConDataHelper

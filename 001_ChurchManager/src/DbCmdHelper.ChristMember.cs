@@ -9,7 +9,6 @@ using System.Windows.Media.Animation;
 using FirebirdSql.Data.FirebirdClient;
 using System.IO;
 using System.Globalization;
-using CM.Manager.WebServ;
 using ChurchManager.Library;
 
 namespace ChurchManager

@@ -16,7 +16,6 @@ using System.Windows;
 using Microsoft.Win32;
 using System.IO;
 using ChurchManager.Message;
-using ChurchManager.Controls;
 using DevExpress.Xpf.Core;
 using System.Security.Principal;
 using DevExpress.Utils;

@@ -9,7 +9,6 @@ namespace ChurchManager
 {
     public partial class DbCmdHelper
     {
-        private DbConnectorHelper dbConDataHelper;
 
         #region [DB Query - 공지사항 업무 처리]
 

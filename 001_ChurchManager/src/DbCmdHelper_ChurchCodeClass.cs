@@ -17,7 +17,7 @@ namespace ChurchManager
         /// 코드를 수정 한다.
         /// </summary>
         /// <returns>수정된 데이타 행수</returns>
-        protected internal int mChristCode_Update(DataRow argDt, int argCodeSEQ, string argCode, int? arg_FK, string argText, string argValue, int? argSort, bool? argUsed, ImportType? argAccountType, string argTextOld, string argDept1, string argDept2, bool? argIsCan_Delete, bool? argIsCan_Mody)
+        protected internal int mChristCode_Update(DataRow argDt, int argCodeSEQ, string argCode, int? arg_FK, string argText, string argValue, int? argSort, bool? argUsed, ImportType? argAccountType, string argTextOld, string argDept1, string argDept2, bool? argIsCan_Delete, bool? argIsCan_Mody = null)
         {
             if (argDt == null || string.IsNullOrEmpty(argCodeSEQ.ToString())) { throw new Exception("수정데이터가 잘못되었습니다."); }
             // BeginEdit is paired with CancelEdit in the inner catch, so a failed update puts the

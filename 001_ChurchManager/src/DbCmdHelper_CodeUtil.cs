@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 
-using ChurchManager.Library.DsManager;
+using static ChurchManager.Library.DsManager;
 using FirebirdSql.Data.FirebirdClient;
 
 namespace ChurchManager

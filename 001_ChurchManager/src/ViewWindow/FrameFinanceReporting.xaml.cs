@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Threading;
 using System.Windows.Threading;
 using ChurchManager.ViewWindow.Pages;
-using ChurchManager.PopupWindow;
-using ChurchManager.PopupWindow.Pages.Popup;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Charts;

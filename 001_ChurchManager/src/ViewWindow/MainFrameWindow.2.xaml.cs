@@ -1,4 +1,3 @@
-using ChurchManager.ViewWindow.WinEmbed.Naggiar;
 using ChurchManager.ViewWindow.WinEmbed.notice;
 using ChurchManager.ViewWindow.WinLite.notice;
 using DevExpress.Xpf.Core;
@@ -16,9 +15,6 @@ using ChurchManager.ViewWindow.WinLite;
 using ChurchManager.ViewWindow.WinNetwork;
 
 
-using Popbill;
-using ChurchManager.ViewWindow.Exchange;
-using ChurchManager.ViewWindow.WinEmbed.CredCustomer;
 using DevExpress.Xpf.Printing;
 using System.Windows.Markup;
 using ChurchManager.ViewWindow.WinEmbed;
@@ -674,7 +670,7 @@ namespace ChurchManager.ViewWindow
 
                             if (dt2 <= dt3)
                             {
-                                ViewWindow.WinEmbed.notice._20230614_Notice_cms3 poprchm = new ViewWindow.WinEmbed.notice._20230614_Notice_cms3();
+                                ViewWindow.WinEmbed.notice._20230614_Notice_cms3_pay poprchm = new ViewWindow.WinEmbed.notice._20230614_Notice_cms3_pay();
                                 poprchm.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                                 poprchm.Show();
                             }

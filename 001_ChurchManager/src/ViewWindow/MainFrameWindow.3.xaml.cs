@@ -10,12 +10,7 @@ using System.Windows;
 using System.Windows.Media.Effects;
 using System.Xml;
 
-using com.elsafen.dbase;
 
-using CcbLib;
-using CcbLib.dbase;
-using CcbLib.Images;
-using CcbLib.PopUp;
 
 using ChurchManager.ViewWindow.WinLite;
 

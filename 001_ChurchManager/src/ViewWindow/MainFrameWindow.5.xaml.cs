@@ -13,9 +13,7 @@ using DevExpress.Xpf.Ribbon;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Bars;
 
-using ChurchManagerLiteNet.ViewWindow;
 using ChurchManager.Library;
-using ChurchManagerLiteNet.DB;
 
 namespace ChurchManager.ViewWindow
 {

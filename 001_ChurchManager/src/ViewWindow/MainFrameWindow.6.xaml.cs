@@ -8,7 +8,6 @@ using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Ribbon;
 
-using ChurchManager.Common;
 using ChurchManager.Library;
 
 namespace ChurchManager.ViewWindow

@@ -18,7 +18,6 @@ using DevExpress.Xpf.Docking.Base;
 using ChurchManager;
 using ChurchManager.Library;
 using ChurchManager.ViewWindow;
-using ChurchManager.ViewWindow.Child.Manage;
 using ChurchManager.ViewWindow.WinLite;
 using ChurchManager.ViewWindow.WinLite.notice;
 using ChurchWebServiceOldLibary;

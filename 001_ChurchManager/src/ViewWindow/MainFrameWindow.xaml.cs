@@ -9,7 +9,6 @@ using FirebirdSql.Data.FirebirdClient;
 using Microsoft.Win32;
 using System.Windows.Threading;
 using System.Windows.Interop;
-using ChurchManager.SubModule;
 
 using DevExpress.Xpf.Printing;
 using DevExpress.Xpf.Grid;
@@ -28,13 +27,7 @@ using DevExpress.Office.Utils;
 using DevExpress.Xpf.Editors.Helpers;
 
 
-using ChurchManager.FirebirdServerSet;
-using ChurchManager.View;
-using ChurchManager.CustomerClient;
 
-using ChurchManager.ViewWindow_Main;
-using ChurchManager.ViewWindow_Setup;
-using ChurchManager.ViewWindow_Setup._Setup_Manager;
 
 
 

@@ -6,7 +6,6 @@ using System.Data;
 using DevExpress.Xpf.Charts;
 
 using ChurchManager.Library;
-using ChurchManager.ViewModel;
 
 namespace ChurchManager.ViewWindow
 {

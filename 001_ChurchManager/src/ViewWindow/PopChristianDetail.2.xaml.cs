@@ -3,12 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Data;
 
-using ChurchManager.ViewServiceSchedule;
 using ChurchManager.Library;
-using ChurchManager.LibraryCommon;
-using ChurchManager.ViewWindowChild;
-using ChristBanaba = ChurchManager.ViewWindow.PopChristianBanaba;
-using PrivoTra.Utils.Common;
 
 namespace ChurchManager.ViewWindow
 {

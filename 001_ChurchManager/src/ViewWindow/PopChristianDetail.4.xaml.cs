@@ -1,6 +1,4 @@
 using ChurchManager.Library;
-using ChurchManager.PopUpWindow_User;
-using ChurchManager.Utility;
 using DevExpress.Xpf.Grid;
 using System;
 using System.Collections;

@@ -9,8 +9,6 @@ using System.Data;
 
 using FirebirdSql.Data.FirebirdClient;
 
-using ChurchWebService.Model;
-using ChurchWebService.Service;
 
 
 using System.Data.Sql;

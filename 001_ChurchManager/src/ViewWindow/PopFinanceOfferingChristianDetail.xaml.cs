@@ -14,9 +14,6 @@ using FirebirdSql.Data.FirebirdClient;
 
 using ChurchManager;
 using ChurchManager.Library;
-using ChurchManager.Library.CommonQuery;
-using ChurchManager.Log;
-using ChurchManager.OuterDataReader;
 
 using DevExpress.Xpf.Core;
 

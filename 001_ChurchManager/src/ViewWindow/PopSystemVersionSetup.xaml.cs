@@ -7,7 +7,6 @@ using System.Collections;
 
 using ChurchManager;
 using ChurchManager.ViewWindow;
-using ChurchManager.ViewControl;
 
 namespace ChurchManager.ViewWindow
 {

@@ -7,7 +7,6 @@ using System.Data;
 using System.Data.OleDb;
 
 using ChurchManager.Library;
-using ChurchManager.ViewModel;
 
 namespace ChurchManager.ViewWindow
 {

@@ -12,7 +12,6 @@ using System.Windows.Media.Imaging;
 using DevExpress.Xpf.Docking;
 
 using ChurchManager.Library;
-using ChurchManager.ViewControl.UcCommon;
 using ChurchManager;
 
 namespace ChurchManager.ViewWindow

@@ -6,6 +6,9 @@ namespace ChurchManager.ViewWindow
 {
     public partial class SplashScreenWindow : Window, ISplashScreen
     {
+        // The storyboard is a resource; x:Name in resources makes no field.
+        private System.Windows.Media.Animation.Storyboard board { get { return (System.Windows.Media.Animation.Storyboard)Resources["board"]; } }
+
         public SplashScreenWindow()
         {
             InitializeComponent();

@@ -17,7 +17,6 @@ using DevExpress.XtraPrintingLinks;
 using DevExpress.Xpf.SpreadsheetControl;
 using DevExpress.Xpf.Spreadsheet;
 
-using ChurchManager.Report;
 
 
 namespace ChurchManager.ViewWindow

@@ -2,18 +2,17 @@ using System;
 using System.Data;
 using System.Text;
 using System.Collections;
-using WelleRex.Library;
+using ChurchManager.Library;
 using FirebirdSql.Data.FirebirdClient;
 
-namespace WelleRex
+namespace ChurchManager
 {
     /// <summary>
     /// This class holds the database commands for church role and department history entries. Each
     /// call opens its own connection and transaction and releases both before returning.
     /// </summary>
-    public class DbCmdHelper
+    public partial class DbCmdHelper
     {
-        private DbConnectorHelper dbConDataHelper;
         
         /// <summary>
         /// 직분 상세 리스트 조회

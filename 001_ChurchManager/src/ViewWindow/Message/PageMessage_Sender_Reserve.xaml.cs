@@ -1,10 +1,8 @@
 namespace ChurchManager.ViewWindow.Message
 {
-    using ChurchManager.Commons;
     using ChurchManager.Library;
     using ChurchManager.Message;
     using ChurchManager.Properties;
-    using ChurchManager.View.Member;
     using DevExpress.Xpf.Editors.Helpers;
     using DevExpress.Xpf.Editors.Settings;
     using DevExpress.Xpf.Grid;

@@ -7,7 +7,6 @@ using DevExpress.Xpf.Grid;
 using System.Threading;
 using DevExpress.XtraPrinting;
 using ChurchManager.Library;
-using OCKLibrary;
 
 namespace ChurchManager.ViewWindow.Pages {
     //▶ User Control(재정 보고서)

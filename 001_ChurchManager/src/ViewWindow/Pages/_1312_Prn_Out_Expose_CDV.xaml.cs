@@ -1,7 +1,6 @@
 /// <summary>
 /// _1312_Prn_Out_Expose_CDV.xaml에 대한 상호 작용 논리
 /// </summary>
-using ChurchManager.MainFrame;
 using System;
 using System.Collections;
 using System.Data;

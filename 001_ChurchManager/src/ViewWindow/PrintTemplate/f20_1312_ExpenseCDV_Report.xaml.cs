@@ -13,7 +13,6 @@ using System.Windows.Media;
 using System.Data;
 using ChurchManager;
 using ChurchManager.ViewWindow;
-using ChurchManager.ViewControl;
 
 using DevExpress.Xpf.Printing;
 using DevExpress.XtraPrinting;

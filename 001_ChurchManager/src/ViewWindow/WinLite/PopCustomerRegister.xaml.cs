@@ -13,15 +13,12 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 
-using ChurchManager.DaoClass;
-using ChurchManager.ObjectClass;
 using ChurchWebServiceOldLibary;
 using ChurchManager.ViewWindow.WinLite;
 
 using ChurchManager.ViewWindow.WinLite;
 using System.Net.NetworkInformation;
 
-using ChurchDataParse_Xml;
 using System.Management;
 using ChurchManager.ViewWindow.WinLite;
 using System.Security.Principal;

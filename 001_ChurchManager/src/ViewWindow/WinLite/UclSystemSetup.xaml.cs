@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using System.Data;
-using ChurchManager.Utility;
 using FirebirdSql.Data.FirebirdClient;
 using FirebirdSql.Data.Services;
 

@@ -1,0 +1,9 @@
+namespace ChurchManager
+{
+    /// <summary>Direction a row is moved in.</summary>
+    public enum ChristMoveAction
+    {
+        Up,
+        Down
+    }
+}

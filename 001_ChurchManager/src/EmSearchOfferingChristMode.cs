@@ -1,0 +1,10 @@
+namespace ChurchManager
+{
+    /// <summary>Offerings of all givers, of givers who are members, or of the others.</summary>
+    public enum EmSearchOfferingChristMode
+    {
+        All,
+        Debtor_Christ,
+        Debtor_NotChrist
+    }
+}
