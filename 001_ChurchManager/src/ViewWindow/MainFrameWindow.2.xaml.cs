@@ -151,6 +151,8 @@ namespace ChurchManager.ViewWindow
                 //[2] 회원가입 창을 띄웠을 떄, 다시 조작하여 프로그램 재시작 되거나, 종료(창닫음)시에는 프로그램 진행 중지
                 if (App.ThisReStart == true || App.ThisDeEnd == true)
                 {
+                    // After registration the program restarts (Application_Exit) rather than go on without a login.
+                    if (App.ThisReStart == true) CommUtility.f_App_Terminate_Shutdown();
                     return;
                 }
 

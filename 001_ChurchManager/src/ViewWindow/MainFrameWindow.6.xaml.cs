@@ -76,7 +76,7 @@ namespace ChurchManager.ViewWindow
 			// 6 : 선택코드 설정 - 지출계정 항목  - 지출액
 			_dvCodeDefine = new System.Data.DataView(App.dsBranovanSys.Tables["CHRIST_CODE_DEFINE"], "CDD_SEQ = 6", "", System.Data.DataViewRowState.CurrentRows);
 			if (_dvCodeDefine == null || _dvCodeDefine.Count <= 0
-				|| _dvCodeDefine[0]["_CCD_CAN_USED"] == null || string.IsNullOrWhiteSpace(_dvCodeDefine[0]["_CCD_CAN_USED"].ToString()) || (bool.Parse(_dvCodeDefine[0]["_CCD_CAN_USED"].ToString())))
+				|| _dvCodeDefine[0]["CCD_CAN_USED"] == null || string.IsNullOrWhiteSpace(_dvCodeDefine[0]["CCD_CAN_USED"].ToString()) || (bool.Parse(_dvCodeDefine[0]["CCD_CAN_USED"].ToString())))
 			{
 
 				_ccCodeDefine = new ChurchManager.Library.ChristCodeDefine();
