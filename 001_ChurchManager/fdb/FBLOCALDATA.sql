@@ -1,0 +1,25 @@
+/* Schema of fdb\FBLOCALDATA.FDB (Firebird 3, UTF8): the LAN edition's connection settings,
+   one row per code in CODE_UTIL_LEF (the program inserts missing codes on first read).
+   Create with:  isql -q -i FBLOCALDATA.sql  from the folder that is to hold fdb\. */
+SET SQL DIALECT 3;
+CREATE DATABASE 'fdb/FBLOCALDATA.FDB' USER 'SYSDBA' PASSWORD 'masterkey' DEFAULT CHARACTER SET UTF8;
+
+CREATE DOMAIN D_BOOLEAN AS SMALLINT CHECK (VALUE IS NULL OR VALUE IN (0, 1));
+
+CREATE TABLE CODE_UTIL_LEF (
+    CUL_BIG1 BIGINT,
+    CUL_BIG2 BIGINT,
+    CUL_BOL1 D_BOOLEAN,
+    CUL_BOL2 D_BOOLEAN,
+    CUL_BOL3 D_BOOLEAN,
+    CUL_CODE INTEGER,
+    CUL_INT1 INTEGER,
+    CUL_INT2 INTEGER,
+    CUL_INT3 INTEGER,
+    CUL_VAL1 VARCHAR(200),
+    CUL_VAL2 VARCHAR(200),
+    CUL_VAL3 VARCHAR(200),
+    CUL_VAL4 VARCHAR(200),
+    CUL_VAR5 VARCHAR(200)
+);
+COMMIT;
