@@ -35,11 +35,11 @@ namespace ChurchManager
         public bool is_B_Birthday_Search;
         public bool is_Bday_A_Search;
         public bool is_Bday_B_Search;
-        public object date_A_Birthday_Start;
-        public object date_A_Birthday_End;
-        public object date_B_Birthday_Start;
-        public object date_B_Birthday_End;
         public string ar_VarietySearch;
+        public string date_A_Birthday_Start;
+        public string date_A_Birthday_End;
+        public string date_B_Birthday_Start;
+        public string date_B_Birthday_End;
         public string date_A_Birthday_AndOr;
         public string date_B_Birthday_AndOr;
         public string st_A_Birthday_Type;

@@ -15,7 +15,7 @@ namespace ChurchManager.ViewWindow
     using System.Windows.Media.Animation;
     using System.Windows.Media.Imaging;
 
-    public partial class PopChristianDetail : Window, IComponentConnector, IStyleConnector
+    public partial class PopChristianDetail : Window, IComponentConnector
     {
         /// <summary>
         /// Validates the form, copies it into drParentChrist inside a BeginEdit/EndEdit pair,

@@ -17,7 +17,7 @@ using ChurchManager.Library;
 using DevExpress.Utils;
 
 namespace ChurchManager.ViewWindow {
-    partial class PopChristianDetail : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    partial class PopChristianDetail : System.Windows.Window, System.Windows.Markup.IComponentConnector {
 
         #region ==== < PopChristianDetail_Init > ====
         /// <summary>

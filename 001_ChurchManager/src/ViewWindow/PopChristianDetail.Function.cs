@@ -17,7 +17,7 @@ using DevExpress.Utils;
 
 
 namespace ChurchManager.ViewWindow {
-    public partial class PopChristianDetail : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public partial class PopChristianDetail : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         #region ==== < mUser_Window_Initialzed_Event > ====
         /// <summary>
         /// Builds every table, binding and lookup list from scratch, so it can run again on an open

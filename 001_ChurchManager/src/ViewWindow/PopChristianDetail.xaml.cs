@@ -12,7 +12,7 @@ namespace ChurchManager.ViewWindow {
     /// <summary>
     /// PopChristianDetail.xaml에 대한 상호 작용 논리
     /// </summary>
-    public partial class PopChristianDetail : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public partial class PopChristianDetail : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         private EmPageActMove pageActMode;
         private DsBRANOVAN dsBranovan;
         private DsBRANOVAN dsBranovanCode;

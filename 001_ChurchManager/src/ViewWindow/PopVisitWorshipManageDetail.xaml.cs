@@ -540,12 +540,13 @@ namespace ChurchManager.ViewWindow
                 // catch block reports an update failure.
                 App.dbCmdHelper.mLocalWorShip_Update(drWorship, int.Parse(drWorship["LW_NO"].ToString()),
                                     sp_LW_DATE,             // 일자
-                                    sp_LW_LEADER1,          // 인도자1 참인도자 (Delete)
                                     sp_LW_STATUS,           // 상태
+                                    null,
                                     sp_LW_CM,               // 주 인도자
-                                    null, null, null, null, // 과정                                    
+                                    sp_LW_LEADER1,          // 인도자1 참인도자 (Delete)
+                                    null, null, null,       // 과정                                    
                                     sp_LW_MEMBER,           // 인원(try int)
-                                    null, null, null, null, null, null, null, null, null,
+                                    null, null, null, null, null, null, null, null,
                                     sp_LW_CCM,              // 차량수                                    
                                     sp_LW_PLAYER_TITLE,     // 인도자(기관)
                                     sp_LW_DETAIL,           // 상세내용

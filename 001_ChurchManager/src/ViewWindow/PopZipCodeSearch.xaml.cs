@@ -15,6 +15,15 @@ namespace ChurchManager.ViewWindow
             InitializeComponent();
         }
 
+        /// <summary>Opens the postcode page; the address it picks is copied into argAddress.</summary>
+        public PopZipCodeSearch(ref ScriptingHelper_DaumPost_Address argAddress) : this()
+        {
+            daumPost_Address = argAddress;
+            script_DaumPost = new ScriptingHelper_DaumPost(this);
+            wpost.ObjectForScripting = script_DaumPost;
+            wpost.Navigate(App.Post_DaumAddress_URL);
+        }
+
         
 
         void axBrowser_NavigateError(object pDisp, ref object URL, ref object Frame, ref object StatusCode, ref bool Cancel)

@@ -154,7 +154,7 @@ namespace ChurchManager.ViewWindow
                 // not appear in the others.
                 System.Data.DataTable dtRetList = new DsBRANOVAN().Tables["CHRIST_CODE"];
 
-                App.dbCmdHelper.mChristCode_TreeSelect(dtRetList, isRemoveFuncCode: false, isRemoveLineData: true, isClear: false, intGroupSeq: 18);
+                App.dbCmdHelper.mChristCode_TreeSelect(dtRetList, false, true, false, 18);
                 // This view is shared by the search lookup and the grid's account column.
                 // CellValueChanged also scans it to turn an account key into its display text.
                 dvCode_Account_LookUp = dtRetList.DefaultView;
@@ -169,7 +169,7 @@ namespace ChurchManager.ViewWindow
 
                 System.Data.DataTable dt_WorShip_Code = new DsBRANOVAN().Tables["CHRIST_CODE"];
                 dt_WorShip_Code.Clear();
-                App.dbCmdHelper.mChristCode_TreeSelect(dt_WorShip_Code, isRemoveFuncCode: false, isRemoveLineData: true, isClear: false, intGroupSeq: 26);
+                App.dbCmdHelper.mChristCode_TreeSelect(dt_WorShip_Code, false, true, false, 26);
                 // Adds a blank first row with a null CD_SEQ to the grid's worship list, so a cell
                 // can be set back to no worship service.
                 DataRow drSelect = dt_WorShip_Code.NewRow();
@@ -184,7 +184,7 @@ namespace ChurchManager.ViewWindow
 
                 System.Data.DataTable dt_WorShip_Code_Search = new DsBRANOVAN().Tables["CHRIST_CODE"];
                 dt_WorShip_Code_Search.Clear();
-                App.dbCmdHelper.mChristCode_TreeSelect(dt_WorShip_Code_Search, isRemoveFuncCode: false, isRemoveLineData: true, isClear: false, intGroupSeq: 26);
+                App.dbCmdHelper.mChristCode_TreeSelect(dt_WorShip_Code_Search, false, true, false, 26);
                 // The search list gets its own "all" row at index 0. mUser_Import_Select treats
                 // index 0 as no worship filter, which is why it checks for an index greater than
                 // 0.
@@ -368,8 +368,7 @@ namespace ChurchManager.ViewWindow
                 emOfferingChristMode = EmSearchOfferingChristMode.Debtor_NotChrist;
             }
 
-            // Upper limit on the number of rows the query returns. Any rows past this limit are
-            // not loaded, and the search total does not include them.
+            // The import type the query is limited to: 733, offerings (ImportType.Offering).
             intSearchMaxSize = 733;
 
 
@@ -384,26 +383,8 @@ namespace ChurchManager.ViewWindow
                 // failure it does not show the previous search's sum.
                 textBlock_Amout_Search.Text = App._CurrencyPoint.ToString();
 
-                App.dbCmdHelper.mFinance_Import_Select(
-                                            this.dsBranovan
-                                            , isRemoveLineData: false
-                                            , alCHRIST_SEQ_DEBTOR: null
-                                            , IN_DATE_Start: queryInDateStart
-                                            , IN_DATE_End: queryInDateEnd
-                                            , ResultMaxSize: intSearchMaxSize
-                                            , alACCOUNT_SEQ_1Depth: null
-                                            , alACCOUNT_SEQ_2Depth: null
-                                            , alWORSHIP_SEQ: alWorship
-                                            , alPAY_TYPE: null
-                                            , alPAY_METHOD: null
-                                            , alIMPORT_STATE: null
-                                            , alIMPORT_KEY: null
-                                            , alDEBTOR_CM_NAME: alDebtor
-                                            , al_ACCOUNT_SEQ: alAccount
-                                            , isSearchPIN1_NotName: isSearchPIN1_NotName
-                                            , isNoFixData: null
-                                            , isAddGifter: null
-                                            , emOfferingChristMode: emOfferingChristMode);
+                App.dbCmdHelper.mFinance_Import_Select(this.dsBranovan, false, null, queryInDateStart, queryInDateEnd, intSearchMaxSize,
+                                            null, null, alWorship, null, null, null, null, alDebtor, alAccount, isSearchPIN1_NotName, null, null, emOfferingChristMode);
 
 
 
