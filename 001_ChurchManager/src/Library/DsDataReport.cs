@@ -92,6 +92,8 @@ namespace ChurchManager.Library
                 Columns.Add("out_c1_text", typeof(object));
                 Columns.Add("out_c2_text", typeof(object));
                 Columns.Add("out_c3_text", typeof(object));
+                Columns.Add("in_remarks", typeof(object));
+                Columns.Add("out_remarks", typeof(object));
             }
 
             protected override DataTable CreateInstance()

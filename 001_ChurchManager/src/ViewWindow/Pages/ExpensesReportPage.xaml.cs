@@ -103,7 +103,7 @@ namespace ChurchManager.ViewWindow.Pages
 
             // The grid rows are filled into the same dt_List that the grid is bound to, and that
             // the print window also uses.
-            App.dbCmdHelper.mFinance_Statics_MonthOut(dt_List, false, dayStart);
+            App.dbCmdHelper.mFinance_Statics_MonthOut(dt_List, false, dayStart, null, null);
 
             if(this.getData != null)
             {
@@ -113,7 +113,7 @@ namespace ChurchManager.ViewWindow.Pages
 
             // Every key from h1 to m12 is unboxed as decimal. A missing key or a non-decimal value
             // throws, because a null entry cannot be unboxed.
-            this.getData = App.dbCmdHelper.mFinance_Statics_MonthOut_Summary(false, dayStart);
+            this.getData = App.dbCmdHelper.mFinance_Statics_MonthOut_Summary(false, dayStart, null, null);
 
             this.textBlock_h01.Text = CommUtility.Get_CurrencyPoint_Decimal_ToString((decimal)this.getData["h1"]);
             this.textBlock_h02.Text = CommUtility.Get_CurrencyPoint_Decimal_ToString((decimal)this.getData["h2"]);
@@ -249,10 +249,10 @@ namespace ChurchManager.ViewWindow.Pages
             switch (inout)
             {
                 case "in":
-                    App.dbCmdHelper.mFinance_GetSumarry_TotalToYear(dt, dayStart: dayStart, dayEnd: dayEnd);
+                    App.dbCmdHelper.mFinance_GetSumarry_TotalToYear(dt, null, null, dayStart, dayEnd, null);
                     break;
                 case "out":
-                    App.dbCmdHelper.mFinance_Out_Sumarry_TotalToYear(dt, dayStart: dayStart, dayEnd: dayEnd);
+                    App.dbCmdHelper.mFinance_Out_Sumarry_TotalToYear(dt, null, dayStart, dayEnd, null);
                     break;
                 default:
                     break;
