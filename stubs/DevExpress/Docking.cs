@@ -67,7 +67,20 @@ namespace DevExpress.Xpf.Docking
         public void ScrollNext() { }
     }
 
-    public class LayoutPanel : BaseLayoutItem { }
+    /// <summary>A panel given a XAML Uri as content shows that page of the program.</summary>
+    public class LayoutPanel : BaseLayoutItem
+    {
+        protected override void OnContentChanged(object oldContent, object newContent)
+        {
+            Uri uri = newContent as Uri;
+            if (uri != null)
+            {
+                Content = DockController.Load(uri);
+                return;
+            }
+            base.OnContentChanged(oldContent, newContent);
+        }
+    }
 
     public class DocumentPanel : LayoutPanel { }
 
@@ -152,6 +165,13 @@ namespace DevExpress.Xpf.Docking
         public DocumentPanel AddDocumentPanel(DocumentGroup group, Uri uri)
         {
             DocumentPanel panel = AddDocumentPanel(group);
+            panel.Content = Load(uri);
+            return panel;
+        }
+
+        /// <summary>The XAML page of the program at the Uri; a Page is shown in a Frame.</summary>
+        internal static object Load(Uri uri)
+        {
             object content = Application.LoadComponent(new Uri(uri.OriginalString.Replace('\\', '/'), UriKind.Relative));
             if (content is Page)
             {
@@ -159,8 +179,7 @@ namespace DevExpress.Xpf.Docking
                 frame.Navigate(content);
                 content = frame;
             }
-            panel.Content = content;
-            return panel;
+            return content;
         }
 
         public bool Close(BaseLayoutItem item)
