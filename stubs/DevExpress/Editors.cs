@@ -165,7 +165,7 @@ namespace DevExpress.Xpf.Editors
         public object ItemsSource
         {
             get { return itemsSource; }
-            set { itemsSource = value; SetSelectedIndex(-1, true); }
+            set { itemsSource = value; SetSelectedIndex(IndexOfValue(EditValue), false); }
         }
 
         public int SelectedIndex
@@ -204,15 +204,22 @@ namespace DevExpress.Xpf.Editors
         {
             if (!syncing)
             {
-                IList list = CurrentItems();
-                int found = -1;
-                for (int i = 0; i < list.Count && newValue != null; i++)
-                {
-                    if (object.Equals(MemberOf(list[i], ValueMember), newValue) || Convert.ToString(MemberOf(list[i], ValueMember)) == Convert.ToString(newValue)) { found = i; break; }
-                }
+                int found = IndexOfValue(newValue);
                 if (found >= 0 || newValue == null) SetSelectedIndex(found, false);
             }
             base.OnEditValueChanged(oldValue, newValue);
+        }
+
+        /// <summary>The index of the item whose ValueMember equals the value, or -1.</summary>
+        private int IndexOfValue(object value)
+        {
+            IList list = CurrentItems();
+            for (int i = 0; i < list.Count && value != null; i++)
+            {
+                object itemValue = MemberOf(list[i], ValueMember);
+                if (object.Equals(itemValue, value) || Convert.ToString(itemValue) == Convert.ToString(value)) return i;
+            }
+            return -1;
         }
 
         private void SetSelectedIndex(int index, bool updateValue)
