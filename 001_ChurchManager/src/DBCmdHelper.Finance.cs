@@ -195,10 +195,7 @@ from fi_summary fi
 
                 try
                 {
-                    // CloseConnection ties the connection's life to the reader. Closing the reader
-                    // also closes the connection, which the finally block tolerates by checking
-                    // State.
-                    FbDataReader reader = (FbDataReader)fbCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader reader = (FbDataReader)fbCmd.ExecuteReader();
                     while (reader.Read())
                     {
                         // dtTemp must already have the columns acc, c1..c3, v1..v3, h1, h2,
@@ -288,8 +285,7 @@ from fi_summary fi
             }
             finally
             {
-                // Runs on every path. The connection may already be closed by the reader, so it is
-                // closed only when still open and then disposed.
+                // Runs on every path. The connection is closed only when still open and then disposed.
                 if (fbCmd != null)
                 {
                     fbCmd.Dispose();
@@ -473,7 +469,7 @@ from fo_summary fo
 
                 try
                 {
-                    FbDataReader reader = (FbDataReader)fbCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader reader = (FbDataReader)fbCmd.ExecuteReader();
                     while (reader.Read())
                     {
                         DataRow dtr = dtTemp.NewRow();

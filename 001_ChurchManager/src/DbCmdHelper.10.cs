@@ -181,8 +181,7 @@ namespace ChurchManager
 
                 try
                 {
-                    // CloseConnection means closing the reader also closes lc_Conn.
-                    FbDataReader lc_Reader = lc_Cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader lc_Reader = lc_Cmd.ExecuteReader();
 
                     while (lc_Reader.Read())
                     {

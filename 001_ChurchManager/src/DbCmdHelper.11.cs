@@ -200,9 +200,7 @@ namespace ChurchManager
 
                 try
                 {
-                    // CloseConnection makes closing the reader close the connection too; the
-                    // finally block still checks the state before closing it again.
-                    DbDataReader dbReader = dbCmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+                    DbDataReader dbReader = dbCmd.ExecuteReader();
                     while (dbReader.Read())
                     {
                         // If both a DataSet and a row are given, the DataSet wins and argRow is

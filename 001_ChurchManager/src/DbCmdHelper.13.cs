@@ -282,9 +282,7 @@ namespace ChurchManager
                         // value.
                         lRetVal = int.Parse(obj.ToString());
                     }
-                    // CloseConnection means closing this reader also closes the connection. The
-                    // finally block therefore checks the connection state before closing it.
-                    FbDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader rdr = cmd.ExecuteReader();
                     while (rdr.Read())
                     {
                         DataRow[] rows = artFillDataSet.Tables["FINANCE_EXPENSE"].Select("FO_SEQ = " + rdr["FO_SEQ"].ToString(), "", DataViewRowState.CurrentRows);

@@ -497,9 +497,7 @@ namespace ChurchManager
                         vRecordCount = int.Parse(vObj_Count.ToString());
                     }
 
-                    // CloseConnection ties the connection's lifetime to the reader, so closing the
-                    // reader also closes the connection.
-                    FirebirdSql.Data.FirebirdClient.FbDataReader artFbDataReader = vSqlDataAdapterSelect.ExecuteReader(CommandBehavior.CloseConnection);
+                    FirebirdSql.Data.FirebirdClient.FbDataReader artFbDataReader = vSqlDataAdapterSelect.ExecuteReader();
 
                     while (artFbDataReader.Read())
                     {

@@ -455,7 +455,7 @@ from fi_sum fi
                 cCommand.Transaction = dTran;
                 try
                 {
-                    FbDataReader FdDataReaed = cCommand.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader FdDataReaed = cCommand.ExecuteReader();
                     while (FdDataReaed.Read())
                     {
                         DataRow rw = argFillTable.NewRow();

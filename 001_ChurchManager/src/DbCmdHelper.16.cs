@@ -102,10 +102,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
                 dbCmd.Transaction = dbTrans;
                 try
                 {
-                    // CloseConnection makes closing the reader close dbCon as well. The finally
-                    // block checks State before closing, so the connection is released on every
-                    // path without a second Close.
-                    FbDataReader dr = dbCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = dbCmd.ExecuteReader();
                     while (dr.Read())
                     {
                         rsArray[0] = (int)dr[0];
@@ -239,7 +236,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
                 dbCmd.Transaction = dbTrans;
                 try
                 {
-                    FbDataReader dr = dbCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = dbCmd.ExecuteReader();
                     while (dr.Read())
                     {
                         DataRow drN = argDt.NewRow();
@@ -689,7 +686,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
         /// <returns></returns>
         protected internal Boolean mChristCodeData_Fill(DsBRANOVAN argDsBranovan, Boolean argIsShowHiddenCode)
         {
-            this.mChristCode_Select(argDsBranovan.Tables["CHRIST_CODE"], false, argIsShowHiddenCode);
+            this.mChristCode_Select(argDsBranovan.Tables["CHRIST_CODE"], false, !argIsShowHiddenCode);
             return true;
         }
 
@@ -761,7 +758,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
                 dbCmd.Transaction = dbTrans;
                 try
                 {
-                    FbDataReader dr = dbCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = dbCmd.ExecuteReader();
                     while (dr.Read())
                     {
                         DataRow drN = argDt.NewRow();

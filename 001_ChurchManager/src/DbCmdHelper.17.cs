@@ -214,9 +214,7 @@ from christ_code ccm
                 sqlComm.Transaction = sqlTran;
                 try
                 {
-                    // CloseConnection closes the connection when the reader closes. The finally
-                    // block therefore checks the state before calling Close again.
-                    FbDataReader reader = sqlComm.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+                    FbDataReader reader = sqlComm.ExecuteReader();
                     while (reader.Read())
                     {
                         // A row is created for every record but added only when it passes the
@@ -225,7 +223,7 @@ from christ_code ccm
                         // Without argAllParent, only leaf codes with no children are kept. The
                         // child count in the query counts every child, including deleted and
                         // unused ones.
-                        if (argAllParent || (int)reader["ext_tree_child_count"] <= 0)
+                        if (argAllParent || (long)reader["ext_tree_child_count"] <= 0)
                         {
                             if (argIsUsed != null)
                             {
@@ -369,7 +367,7 @@ from christ_code ccm
                 sqlComm.Transaction = sqlTran;
                 try
                 {
-                    FbDataReader reader = sqlComm.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+                    FbDataReader reader = sqlComm.ExecuteReader();
                     while (reader.Read())
                     {
                         DataRow newRow = argDt.NewRow();

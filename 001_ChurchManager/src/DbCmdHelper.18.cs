@@ -96,9 +96,7 @@ namespace ChurchManager
 
                 try
                 {
-                    // CloseConnection makes closing the reader close the connection as well. The
-                    // finally block still checks the state before closing again.
-                    FirebirdSql.Data.FirebirdClient.FbDataReader odReader = mFirebirdSqlCommand.ExecuteReader(CommandBehavior.CloseConnection);
+                    FirebirdSql.Data.FirebirdClient.FbDataReader odReader = mFirebirdSqlCommand.ExecuteReader();
 
                     while (odReader.Read())
                     {

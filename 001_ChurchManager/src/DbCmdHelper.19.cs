@@ -490,9 +490,7 @@ namespace ChurchManager
 
                 try
                 {
-                    // CloseConnection makes closing the reader also close the connection. That is
-                    // why the finally block checks the state before closing.
-                    FbDataReader _fbReader = _fbCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader _fbReader = _fbCmd.ExecuteReader();
                     while (_fbReader.Read())
                     {
                         // argDt may be null. In that case rows are only copied into argRow.

@@ -473,7 +473,7 @@ namespace ChurchManager
 
                 try
                 {
-                    FbDataReader dataReader = sqlCommend.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dataReader = sqlCommend.ExecuteReader();
                     while (dataReader.Read())
                     {
                         argRow["SEQ"] = dataReader["SEQ"];

@@ -262,11 +262,7 @@ namespace ChurchManager
                 try
                 {
                     fbCommSel.ExecuteNonQuery();
-                    // CommandBehavior.CloseConnection ties the connection to this reader, so
-                    // closing the reader also closes fbConn. The finally block still checks State
-                    // before it calls Close, so it works whether or not the reader got closed
-                    // first.
-                    FbDataReader fbReader = fbCommSelNdel.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader fbReader = fbCommSelNdel.ExecuteReader();
                     while (fbReader.Read())
                     {
                         DataRow newRow = tempTable.NewRow();
@@ -590,7 +586,7 @@ where fi.fi_used=1 and fi.fi_deelted=0 and fi.fi_import_type=733
 
             try
             {
-                FbDataReader reader = fbCommSel.ExecuteReader(CommandBehavior.CloseConnection);
+                FbDataReader reader = fbCommSel.ExecuteReader();
                 while (reader.Read())
                 {
                     DataRow newRow = tempTable.NewRow();
@@ -748,7 +744,7 @@ order by acc.cd_sort_no ";
 
             try
             {
-                FbDataReader reader = fbCommSel.ExecuteReader(CommandBehavior.CloseConnection);
+                FbDataReader reader = fbCommSel.ExecuteReader();
                 while (reader.Read())
                 {
                     DataRow newRow = tempTable.NewRow();

@@ -201,8 +201,7 @@ namespace ChurchManager {
 
                     // A sum without GROUP BY returns exactly one row even when no entry matches.
                     // The coalesce wrappers turn that into zeros, so this loop body runs once.
-                    // CloseConnection makes closing the reader also close sconn.
-                    FbDataReader dr = scmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+                    FbDataReader dr = scmd.ExecuteReader();
                     while(dr.Read()) {
 
                         // Each value goes through its string form and decimal.Parse, so the result
@@ -255,8 +254,6 @@ namespace ChurchManager {
                 }
 
                 if(sconn != null) {
-                    // The reader may already have closed the connection through CloseConnection,
-                    // so Close is called only when it is still open. Dispose runs either way.
                     if(sconn.State != ConnectionState.Closed) {
                         sconn.Close();
                     }
@@ -419,7 +416,7 @@ namespace ChurchManager {
 
                 try {
 
-                    FbDataReader dr = scmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+                    FbDataReader dr = scmd.ExecuteReader();
                     while(dr.Read()) {
 
                         result["m1"] = decimal.Parse(dr["m1"].ToString());
@@ -499,7 +496,7 @@ namespace ChurchManager {
 
                 try {
 
-                    FbDataReader dr = scmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+                    FbDataReader dr = scmd.ExecuteReader();
                     // COUNT without GROUP BY always yields exactly one row, even when
                     // CHRIST_MEMBER is empty (count 0). Each call therefore adds one row, and
                     // calling twice on the same table leaves two rows.

@@ -64,7 +64,7 @@ namespace ChurchManager
                 try
                 {
                     // DataReader를 통해 결과값을 받아 DataTable에 담는다.
-                    FbDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
                         // argDts must already have TOT_ACCOUNT and TOT_COUNT columns, or the
@@ -326,7 +326,7 @@ namespace ChurchManager
                 try
                 {
                     // DataReader를 통해 결과값을 받아 DataTable에 담는다.
-                    FbDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
                         // Same rule as the gender query: the two columns must exist in argDts, and
@@ -588,7 +588,7 @@ namespace ChurchManager
                 try
                 {
                     // DataReader를 통해 결과값을 받아 DataTable에 담는다.
-                    FbDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
                         DataRow dtRow = argDts.NewRow();
@@ -721,7 +721,7 @@ from (
                 try
                 {
                     // DataReader를 통해 결과값을 받아 DataTable에 담는다.
-                    FbDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
                         // argDts needs TOT_ACCOUNT and TOT_COUNT columns here as well. Rows are

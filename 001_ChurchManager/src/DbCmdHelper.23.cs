@@ -80,10 +80,7 @@ order by cca.cd_sort_no
 
                             try
                             {
-                                // With CloseConnection, closing the reader also closes sqlConn.
-                                // The finally block only closes the connection when it is still
-                                // open.
-                                FbDataReader sdr = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                                FbDataReader sdr = sqlCmd.ExecuteReader();
                                 {
                                     while (sdr.Read())
                                     {
@@ -98,9 +95,6 @@ order by cca.cd_sort_no
                                         argDts.Rows.Add(row);
                                     }
 
-                                    // The commit comes before the reader is closed, because
-                                    // closing the reader closes the connection the transaction
-                                    // belongs to.
                                     sTran.Commit();
                                     if (sdr.IsClosed == false)
                                     {
@@ -215,7 +209,7 @@ order by cca.cd_sort_no
 
                             try
                             {
-                                FbDataReader sdr = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                                FbDataReader sdr = sqlCmd.ExecuteReader();
                                 {
                                     while (sdr.Read())
                                     {
@@ -385,7 +379,7 @@ order by cca.cd_sort_no
 
                             try
                             {
-                                FbDataReader sdr = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                                FbDataReader sdr = sqlCmd.ExecuteReader();
                                 {   
                                     while (sdr.Read())
                                     {
@@ -549,7 +543,7 @@ order by cca.cd_sort_no
 
                             try
                             {
-                                FbDataReader sdr = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                                FbDataReader sdr = sqlCmd.ExecuteReader();
                                 {
                                     while (sdr.Read())
                                     {
@@ -721,7 +715,7 @@ where a.cd_deleted = 0 and (a.cd_tree_depth is null or a.cd_tree_depth = 1) ");
 
                             try
                             {
-                                FbDataReader sdr = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                                FbDataReader sdr = sqlCmd.ExecuteReader();
                                 {
                                     while (sdr.Read())
                                     {
@@ -870,7 +864,7 @@ where a.cd_deleted = 0 and (a.cd_tree_depth is null or a.cd_tree_depth = 1) ");
                             {
                                 // Rows are copied by the aliases in the select list, so argDts
                                 // needs TOT_ACCOUNT_SEQ, TOT_ACCOUNT, TOT_YEAR and TOT_AMOUNT_SUM.
-                                FbDataReader sdr = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                                FbDataReader sdr = sqlCmd.ExecuteReader();
                                 {
                                     while (sdr.Read())
                                     {

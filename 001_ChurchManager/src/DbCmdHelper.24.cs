@@ -95,9 +95,7 @@ namespace ChurchManager
 
                 try
                 {
-                    // CloseConnection makes closing the reader also close fbConn; the finally
-                    // block still checks State before closing.
-                    FbDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader rdr = cmd.ExecuteReader();
 
                     while (rdr.Read())
                     {
@@ -270,7 +268,7 @@ namespace ChurchManager
 
                 try
                 {
-                    FbDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader rdr = cmd.ExecuteReader();
 
                     while (rdr.Read())
                     {
@@ -407,7 +405,7 @@ namespace ChurchManager
 
                 try
                 {
-                    FbDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader rdr = cmd.ExecuteReader();
 
                     while (rdr.Read())
                     {
@@ -555,7 +553,7 @@ order by a.cd_sort_no ");
 
                 try
                 {
-                    FbDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader rdr = cmd.ExecuteReader();
 
                     while (rdr.Read())
                     {
@@ -709,7 +707,7 @@ order by a.cd_sort_no ");
 
                 try
                 {
-                    FbDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader rdr = cmd.ExecuteReader();
 
                     while (rdr.Read())
                     {

@@ -46,9 +46,7 @@ namespace ChurchManager
 
                 try
                 {
-                    // CloseConnection ties the connection to the reader, so closing the reader
-                    // also closes the connection.
-                    readerDb = cmdDb.ExecuteReader(CommandBehavior.CloseConnection);
+                    readerDb = cmdDb.ExecuteReader();
 
                     // When no row has CSS_SEQ 0, argRow is left as passed in and the method still
                     // returns 1. If several rows matched, the last one read would win.
@@ -63,9 +61,6 @@ namespace ChurchManager
                             argRow["CSS_SYSTEM_VERSION" ] = readerDb["CSS_SYSTEM_VERSION" ];
                     }
 
-                    // Commit must come before the reader is closed: with CloseConnection, closing
-                    // the reader closes the connection, and the transaction could no longer be
-                    // committed.
                     transDb.Commit();
 
                     iResult = 1;
@@ -99,8 +94,6 @@ namespace ChurchManager
 
                 if (connDb != null)
                 {
-                    // The connection may already be closed through the reader's CloseConnection,
-                    // hence the state check before Close.
                     if (connDb.State != ConnectionState.Closed)
                     {
                         connDb.Close();

@@ -453,9 +453,7 @@ namespace ChurchManager
                     FbTransaction tran = conn.BeginTransaction(); cmd.Transaction = tran;
                     try
                     {
-                        // With CloseConnection, closing the reader also closes the connection, so
-                        // the finally block then only disposes it.
-                        FbDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                        FbDataReader reader = cmd.ExecuteReader();
 
                         while (reader.Read())
                         {

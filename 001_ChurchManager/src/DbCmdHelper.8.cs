@@ -123,6 +123,8 @@ namespace ChurchManager
                     }
 
 
+                    mSqlCmdFmFromSeq.ExecuteNonQuery();
+
                     // Counts the member rows removed. The select above already found the row, so
                     // zero here means it vanished in between, and the transaction is rolled back.
                     rtnEfc = mSqlCmdChristDel.ExecuteNonQuery();
@@ -132,7 +134,6 @@ namespace ChurchManager
                         throw new Exception("삭제할 성도가 없습니다.");
                     }
 
-                    mSqlCmdFmFromSeq.ExecuteNonQuery();
                     // Removes worship group rows owned by the member. The update below only clears
                     // leader1 on groups that stay.
                     mSqlCmdLocalWorshipDel.ExecuteNonQuery();

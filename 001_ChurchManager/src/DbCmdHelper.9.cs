@@ -83,10 +83,7 @@ namespace ChurchManager
                 try
                 {
                     nRst = 1;
-                    // With CloseConnection, closing the reader also closes the connection. The
-                    // finally block still checks the state, so it works whether or not the reader
-                    // was closed.
-                    FbDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
                         // argDt must already hold every column written below, including EXT_HP_NO,
@@ -425,7 +422,7 @@ where cah.cah_deleted = 0 and (cah.cah_accept_date between @dateS and @dateE  )"
                 cmd.Transaction = fbt;
                 try
                 {
-                    FbDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = cmd.ExecuteReader();
                     if (dr.Read())
                     {
                         // Fills by column position, so adding a column to the select beyond 13
@@ -558,7 +555,7 @@ where cah.cah_deleted = 0 and (cah.cah_accept_date between @dateS and @dateE  )"
                 cmd.Transaction = fbt;
                 try
                 {
-                    FbDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
                         // The dataset must contain an EX_SUMMARY_ATTEND table with the columns

@@ -891,7 +891,7 @@ namespace ChurchManager
                         rowCount = 1;
                     }
 
-                    FbDataReader rder = command.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader rder = command.ExecuteReader();
                     while (rder.Read())
                     {
                         // row

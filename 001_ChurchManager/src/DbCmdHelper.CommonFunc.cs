@@ -193,9 +193,7 @@ namespace ChurchManager
 
                 try
                 {
-                    // CloseConnection makes closing the reader close the connection too. That is
-                    // why the finally block checks the state before calling Close.
-                    FbDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader rdr = cmd.ExecuteReader();
                     while (rdr.Read())
                     {
                         DataRow Row = argpAddress.Tables["ZIPCODE_KOR"].NewRow();

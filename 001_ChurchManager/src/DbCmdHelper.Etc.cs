@@ -60,9 +60,7 @@ order by cg.cg_sort ";
 
                 try
                 {
-                    // CloseConnection ties the connection's lifetime to the reader: closing the
-                    // reader also closes the connection.
-                    FirebirdSql.Data.FirebirdClient.FbDataReader myReader = myBranovanCommand.ExecuteReader(CommandBehavior.CloseConnection);
+                    FirebirdSql.Data.FirebirdClient.FbDataReader myReader = myBranovanCommand.ExecuteReader();
                     DataRow row;
 
                     // cg_sort is renumbered 1, 2, 3… in query order instead of copying the stored
@@ -96,8 +94,7 @@ order by cg.cg_sort ";
                         argDt.Rows.Add(row);
                     }
 
-                    // Commit runs while the reader is still open; closing the reader afterwards
-                    // also closes the connection.
+                    // Commit runs while the reader is still open.
                     myBranovanTran.Commit();
 
                     if (!myReader.IsClosed)

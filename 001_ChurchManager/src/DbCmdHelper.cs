@@ -395,9 +395,7 @@ namespace ChurchManager
 
                 try
                 {
-                    // CloseConnection only takes effect when the reader is closed. The commit runs
-                    // before that, while the connection is still open.
-                    FbDataReader dataReader = command.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dataReader = command.ExecuteReader();
                     #region <!DataReader 초기화>
 
                     //<!List Data 가져오기>
@@ -499,7 +497,7 @@ namespace ChurchManager
                 try
                 {
                     #region <!DB Process>
-                    FbDataReader dataReader = command.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dataReader = command.ExecuteReader();
 
                     //<!List Data 가져오기>
                     while (dataReader.Read() == true)
@@ -613,7 +611,7 @@ namespace ChurchManager
                 try
                 {
                     #region <!DB Process>
-                    FbDataReader dataReader = command.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dataReader = command.ExecuteReader();
 
                     //<!List Data 가져오기>
                     while (dataReader.Read() == true)

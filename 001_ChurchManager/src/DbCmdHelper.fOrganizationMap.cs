@@ -156,9 +156,7 @@ namespace ChurchManager
 
                 try
                 {
-                    // CloseConnection makes closing the reader close the connection too. The
-                    // finally block checks State for this reason before closing.
-                    FbDataReader _curFbDataReader = _curFbCommand.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader _curFbDataReader = _curFbCommand.ExecuteReader();
 
                     while (_curFbDataReader.Read())
                     {
@@ -287,8 +285,7 @@ namespace ChurchManager
                     // The commit comes after every row has been read and before the reader closes.
                     _curFbTransaction.Commit();
 
-                    // The reader is closed only if it is still open, and closing it also closes
-                    // the connection because of CloseConnection.
+                    // The reader is closed only if it is still open.
                     if (!_curFbDataReader.IsClosed)
                     {
                         _curFbDataReader.Close();

@@ -128,9 +128,7 @@ namespace ChurchManager {
                 #region << Excute Query >>
                 try {
                     #region << 데이터베이스 작업 >>
-                    // CloseConnection makes closing the reader also close the connection. The
-                    // finally block checks the state before closing again.
-                    FbDataReader Reader = FbCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader Reader = FbCmd.ExecuteReader();
                     while( Reader.Read() ) {
                         System.Data.DataRow nowDrBudget = argFillDataSet.Tables[ "BUDGET_MASTER" ].NewRow();
                         nowDrBudget[ "BM_GRID_CHECKED" ] = false;

@@ -143,7 +143,7 @@ namespace ChurchManager
                 try
                 {
                     //Execute command
-                    FbDataReader sqlReader = sqlCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader sqlReader = sqlCmd.ExecuteReader();
 
                     while (sqlReader.Read())
                     {

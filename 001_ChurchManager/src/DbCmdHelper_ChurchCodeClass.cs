@@ -463,9 +463,7 @@ order by cd.cd_sort ";
                 //	Execute the Query
                 try
                 {
-                    // With CloseConnection, closing the reader also closes the connection, which
-                    // is why finally checks State before calling Close.
-                    FbDataReader dbReader = dbCommand.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dbReader = dbCommand.ExecuteReader();
                     DataRow dr;
                     // cd_sort is renumbered 1, 2, 3… in query order instead of being copied from
                     // the database. This gives the grid a gap-free sequence that the save path

@@ -532,8 +532,7 @@ namespace ChurchManager
 
                     try
                     {
-                        // CloseConnection makes closing the reader also close the connection.
-                        tFbDataReader_Sql = tFbCmd_Sql.ExecuteReader(CommandBehavior.CloseConnection);
+                        tFbDataReader_Sql = tFbCmd_Sql.ExecuteReader();
                         while (tFbDataReader_Sql.Read())
                         {
                             DataRow tDataInsertRow;

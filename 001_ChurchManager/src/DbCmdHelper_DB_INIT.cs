@@ -153,9 +153,7 @@ namespace ChurchManager
                 try {
                 
                     FbDataReader dr;
-                    // CloseConnection closes the connection when the reader closes. The finally
-                    // block checks the state before it calls Close again.
-                    dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    dr = cmd.ExecuteReader();
 
                     while(dr.Read()) {
                         DataRow dr_contact = argTable.NewRow();
@@ -245,7 +243,7 @@ namespace ChurchManager
 
                 try {
                     FbDataReader dr;
-                    dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    dr = cmd.ExecuteReader();
 
                     while(dr.Read()) {
                         DataRow dr_contact = argTable.NewRow();
@@ -1494,7 +1492,7 @@ ORDER BY RF.RDB$FIELD_POSITION ;
                 cmd.Transaction = fbt;
 
                 try {
-                    FbDataReader fr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader fr = cmd.ExecuteReader();
                     if (fr.Read()) {
                         // The type codes are the raw RDB$FIELD_TYPE numbers from Firebird. Compare
                         // them as strings, for example "8" for INTEGER.
@@ -1717,7 +1715,7 @@ ORDER BY RF.RDB$FIELD_POSITION ;
                 cmd.Transaction = fbt;
 
                 try {
-                    FbDataReader fr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader fr = cmd.ExecuteReader();
 
                     if (fr.Read()) {
                         if (fr[0] == null || fr[0] == System.DBNull.Value || string.IsNullOrWhiteSpace(fr[0].ToString())) {

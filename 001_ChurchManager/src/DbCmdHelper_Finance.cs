@@ -241,7 +241,7 @@ order by cca.cd_sort_no, ccb.cd_sort_no, ccc.cd_sort_no
                     //---------------------------------------
                     // 수입리스트 데이타 가져오기
                     //---------------------------------------
-                    var readData = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    var readData = cmd.ExecuteReader();
                     while (readData.Read())
                     {
                         System.Data.DataRow r = inStatic.NewRow();
@@ -267,7 +267,7 @@ order by cca.cd_sort_no, ccb.cd_sort_no, ccc.cd_sort_no
                     //---------------------------------------
                     // 지출리스트 테이타 가져오기
                     //---------------------------------------
-                    readData = cmd2.ExecuteReader(CommandBehavior.CloseConnection);
+                    readData = cmd2.ExecuteReader();
                     while (readData.Read())
                     {
                         System.Data.DataRow r = outStatic.NewRow();
@@ -453,7 +453,7 @@ where fi_deelted = 0 and fi_amount > 0 and (fi_in_date >= @fi_in_date_start and 
 
                 try
                 {
-                    var readData = cmdIn.ExecuteReader(CommandBehavior.CloseConnection);
+                    var readData = cmdIn.ExecuteReader();
                     while (readData.Read())
                     {
                         // SUM over no rows gives NULL, and its text fails to parse, so the slot is

@@ -125,7 +125,7 @@ namespace ChurchManager.Library
                 cmd.Transaction = tran;
                 try
                 {
-                    FbDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
                         DataRow drM;

@@ -74,7 +74,7 @@ namespace ChurchManager.Library
                 Columns.Add("CM_AGREE_SMS", typeof(bool));
                 Columns.Add("CM_BANABA_CM_ID", typeof(int));
                 Columns.Add("CM_BANABA_NAME", typeof(string));
-                Columns.Add("CM_BIRTHDAY", typeof(DateTime));
+                Columns.Add("CM_BIRTHDAY", typeof(string));
                 Columns.Add("CM_BIRTHDAYN", typeof(int));
                 Columns.Add("CM_BIRTHDAY_CODE", typeof(int));
                 Columns.Add("CM_BIRTHDAY_TYPE", typeof(string));

@@ -24,7 +24,7 @@ namespace ChurchManager.ViewWindow
 			App.dsBranovanSys.Tables["CHRIST_CODE_DEFINE"].Clear();
 			App.dsBranovanSys.Tables["CHRIST_CODE"].Clear();
 			App.dbCmdHelper.mChristCodeDefine_Select( App.dsBranovanSys.Tables["CHRIST_CODE_DEFINE"], false, false, true);
-			App.dbCmdHelper.mChristCodeData_Fill(App.dsBranovanSys, false);
+			App.dbCmdHelper.mChristCodeData_Fill(App.dsBranovanSys, true);
 			DataView _dvCodeDefine;
 			ChurchManager.Library.ChristCodeDefine _ccCodeDefine;
 

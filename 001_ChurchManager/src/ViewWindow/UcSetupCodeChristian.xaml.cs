@@ -42,7 +42,7 @@ namespace ChurchManager.ViewWindow
 
             try
             {
-                this.dbCmdHelper.mChristCode_Fill(this.dsCmsSys, false);
+                this.dbCmdHelper.mChristCode_Fill(this.dsCmsSys, true);
             }
             catch (Exception ex)
             {
@@ -496,7 +496,7 @@ namespace ChurchManager.ViewWindow
                 // Cleared before refilling, so the rows are not added twice. dvGrid keeps its
                 // filter, so the grid shows the category again as stored, including the new row.
                 dsCmsSys.Tables["CHRIST_CODE"].Clear();
-                dbCmdHelper.mChristCodeData_Fill(dsCmsSys, false);
+                dbCmdHelper.mChristCodeData_Fill(dsCmsSys, true);
 
                 textBoxCodeAddCode.Text = "";
                 textBoxCodeAddText.Text = "";

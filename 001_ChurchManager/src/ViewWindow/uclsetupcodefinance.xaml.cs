@@ -60,7 +60,7 @@ namespace ChurchManager.ViewWindow
             dsCmsSys.Tables["CHRIST_CODE"].Clear();
             dsCmsSys.Tables["CHRIST_CODE_DEFINE"].Clear();
 
-            dbCmdHelper.mChristCode_Fill(dsCmsSys, false); // 코드정보 
+            dbCmdHelper.mChristCode_Fill(dsCmsSys, true); // 코드정보 
 
             // Only definitions of types 7, 8 and 9 are listed, grouped by type and then by sort
             // number.
@@ -567,7 +567,7 @@ namespace ChurchManager.ViewWindow
 
                 // The table is refilled so the grid shows the row with its assigned key.
                 dsCmsSys.Tables["CHRIST_CODE"].Clear();
-                dbCmdHelper.mChristCodeData_Fill(dsCmsSys, false);
+                dbCmdHelper.mChristCodeData_Fill(dsCmsSys, true);
                 textBoxCodeAddCode.Text = "";
                 textBoxCodeAddText.Text = "";
                 textBoxCodeAddValue.Text = "";
@@ -1137,7 +1137,7 @@ namespace ChurchManager.ViewWindow
                 // The table is cleared and refilled so the new row comes back with its
                 // database-assigned CD_SEQ.
                 dsCmsSys.Tables["CHRIST_CODE"].Clear();
-                dbCmdHelper.mChristCodeData_Fill(dsCmsSys, false);
+                dbCmdHelper.mChristCodeData_Fill(dsCmsSys, true);
 
                 // After a child is added, all nodes are expanded and focus goes back to the
                 // parent, found by its CD_SEQ, so more children can be added under it right away.

@@ -197,9 +197,7 @@ namespace ChurchManager
                 dbCmd.Transaction = dbTran;
                 try
                 {
-                    // CloseConnection makes closing the reader close the connection as well. The
-                    // finally block still checks the state before calling Close.
-                    FbDataReader dr = dbCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    FbDataReader dr = dbCmd.ExecuteReader();
                     while (dr.Read())
                     {
                         //조회의 경우에는 argChristRow 매개변수가 null로 넘오온다.
