@@ -39,6 +39,10 @@ namespace DevExpress.Xpf.Charts
 
         public object DataSource { get; set; }
 
+        public string ArgumentDataMember { get; set; }
+
+        public string ValueDataMember { get; set; }
+
         public bool Visible { get; set; } = true;
     }
 

@@ -62,6 +62,9 @@ namespace ChurchManager.Library
                 Columns.Add("CM_ADDRESS", typeof(string));
                 Columns.Add("CM_STREET", typeof(string));
                 Columns.Add("CM_ADD_VAR1", typeof(string));
+                Columns.Add("CM_DUTY", typeof(string));
+                Columns.Add("CM_DEPART", typeof(string));
+                Columns.Add("CM_TEL", typeof(string));
                 Columns.Add("FB_F11", typeof(bool));
                 Columns.Add("FB_F12", typeof(bool));
                 Columns.Add("MM_A11", typeof(bool));

@@ -540,8 +540,8 @@ namespace ChurchManager.ViewWindow
                 // catch block reports an update failure.
                 App.dbCmdHelper.mLocalWorShip_Update(drWorship, int.Parse(drWorship["LW_NO"].ToString()),
                                     sp_LW_DATE,             // 일자
-                                    sp_LW_STATUS,           // 상태
                                     null,
+                                    sp_LW_STATUS,           // 상태
                                     sp_LW_CM,               // 주 인도자
                                     sp_LW_LEADER1,          // 인도자1 참인도자 (Delete)
                                     null, null, null,       // 과정                                    

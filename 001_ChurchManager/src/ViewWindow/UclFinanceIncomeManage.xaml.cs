@@ -26,6 +26,20 @@ namespace ChurchManager.ViewWindow
             comboBoxEdit_Account.ItemsSource = dtAccount.DefaultView;
 
             dateEdit_IN_DATE.DateTime = App.dbCmdHelper.get_ToDay();
+
+            // Lite editions stop new entries past the yearly free limit, as the offering screen does.
+            switch (App.ThisVersion)
+            {
+                case SystemVersion.Lite:
+                case SystemVersion.LiteFree:
+                    ArrayList arrLimin = App.dbCmdHelper.mFinance_Import_MaxSum_Year();
+                    Boolean[] bLimit = CommUtility.fGetMainFrameWindow().branovan_lite_Set_Limit_Free(false, 0, (Int64)arrLimin[1]);
+                    if (bLimit[1])
+                    {
+                        this.button_Import_Insert.IsEnabled = false;
+                    }
+                    break;
+            }
         }
 
         private void dateEdit_IN_DATE_EditValueChanged(object sender, DevExpress.Xpf.Editors.EditValueChangedEventArgs e)

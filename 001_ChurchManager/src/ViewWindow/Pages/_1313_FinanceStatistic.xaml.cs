@@ -34,13 +34,14 @@ namespace ChurchManager.ViewWindow.Pages
 
         private void mUser_Statistic_Select()
         {
-            string year = dateEdit_Search_Year.DateTime.Year.ToString();
+            DateTime yearStart = new DateTime(dateEdit_Search_Year.DateTime.Year, 1, 1);
+            DateTime yearEnd = yearStart.AddYears(1).AddDays(-1);
             try
             {
                 dsChart.Tables["FinanceIncome_AccountOfYear"].Clear();
                 dsChart.Tables["FinanceExpose_AccountOfYear"].Clear();
-                App.dbCmdHelper.mFinance_GetSumarry_Year(dsChart.Tables["FinanceIncome_AccountOfYear"], ImportType.Offering, true, year, null, null, null);
-                App.dbCmdHelper.mFinance_OutSumarry_Year(dsChart.Tables["FinanceExpose_AccountOfYear"], year, null, null);
+                App.dbCmdHelper.mFinance_Import_Summary_PeriodDate(dsChart.Tables["FinanceIncome_AccountOfYear"], ImportType.Offering, yearStart, yearEnd);
+                App.dbCmdHelper.mFinance_Expense_Summary_PeriodDate(dsChart.Tables["FinanceExpose_AccountOfYear"], yearStart, yearEnd);
             }
             catch (Exception ex)
             {

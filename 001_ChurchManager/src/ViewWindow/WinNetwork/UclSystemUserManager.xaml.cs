@@ -19,6 +19,8 @@ namespace ChurchManager.ViewWindow.WinNetwork
         public UclSystemUserManager()
         {
             InitializeComponent();
+            // Deleting only marks an admin as deleted (AM_IS_DELETED = 1), so the list leaves those out.
+            dsManager.ADMIN_MEMBER.DefaultView.RowFilter = "AM_IS_DELETED IS NULL OR AM_IS_DELETED = false";
             gridControl_Manager.ItemsSource = dsManager.ADMIN_MEMBER.DefaultView;
             mUser_Manager_Select();
         }
@@ -81,7 +83,6 @@ namespace ChurchManager.ViewWindow.WinNetwork
             // The password goes in as typed; DbCmdHelper_Manager stores its hash. An empty one keeps the old password.
             dr["AM_PWD"] = passwordBox_AM_PWD.Password;
             dr["AM_COMMENT"] = textBox_AM_COMMENT.Text.Trim();
-            dr["AM_REG_ADMIN"] = App.MemberLogin_ID;
             dr["AM_MOD_ADMIN"] = App.MemberLogin_ID;
             foreach (CheckBox box in wrapPanel_Permission.Children)
             {
