@@ -1,6 +1,7 @@
 // Stand-in for the Popbill messaging SDK (a paid SMS gateway that cannot be reached here).
-// The account is unpaid: the balance is zero unless a test's own call sets it, a send that the
-// balance does not cover is refused, an accepted message is kept, and nothing is delivered.
+// The account is unpaid: the balance is zero and no sender number is registered unless a test's own
+// call sets them, a send that the balance does not cover is refused, an accepted message is kept,
+// and nothing is delivered.
 using System;
 using System.Collections.Generic;
 
@@ -40,6 +41,13 @@ namespace Popbill.Message
         public string sendNum, senderName, receiveNum, receiveName, subject, content;
     }
 
+    /// <summary>A sender number registered for an account, and whether it is the default one.</summary>
+    public class SenderNumber
+    {
+        public string number;
+        public bool isDefault;
+    }
+
     /// <summary>Accepted sends, kept by receipt number.</summary>
     public class SentMessage
     {
@@ -53,6 +61,7 @@ namespace Popbill.Message
         private static readonly Dictionary<string, JoinForm> members = new Dictionary<string, JoinForm>();
         private static readonly Dictionary<string, double> balances = new Dictionary<string, double>();
         private static readonly Dictionary<string, SentMessage> accepted = new Dictionary<string, SentMessage>();
+        private static readonly Dictionary<string, List<SenderNumber>> senderNumbers = new Dictionary<string, List<SenderNumber>>();
         private static int receiptCounter;
 
         public MessageService(string linkID, string secretKey) { }
@@ -63,6 +72,19 @@ namespace Popbill.Message
         public static void SetBalanceForTest(string corpNum, double balance) { balances[corpNum] = balance; }
 
         public static IDictionary<string, SentMessage> Accepted { get { return accepted; } }
+
+        /// <summary>Only a test's own call registers a sender number for an account.</summary>
+        public static void RegisterSenderNumberForTest(string corpNum, string number, bool isDefault)
+        {
+            if (!senderNumbers.ContainsKey(corpNum)) senderNumbers[corpNum] = new List<SenderNumber>();
+            senderNumbers[corpNum].Add(new SenderNumber { number = number, isDefault = isDefault });
+        }
+
+        public List<SenderNumber> GetSenderNumberList(string corpNum)
+        {
+            List<SenderNumber> numbers;
+            return senderNumbers.TryGetValue(corpNum, out numbers) ? new List<SenderNumber>(numbers) : new List<SenderNumber>();
+        }
 
         public Response CheckIsMember(string corpNum, string linkID)
         {

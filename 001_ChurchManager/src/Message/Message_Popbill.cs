@@ -44,14 +44,17 @@ namespace ChurchManager.Message
             u_info.p_mms = messageService.GetUnitCost(u_info.CorpNum, MessageType.MMS);
         }
 
-        /// <summary>The registered sender numbers, one per row in column "number".</summary>
+        /// <summary>The account's registered sender numbers: column "number", then whether it is the default one.</summary>
         internal DataTable GetSenderNumberList_DataTable()
         {
             DataTable numbers = new DataTable("SenderNumber");
             numbers.Columns.Add("number", typeof(string));
-            if (u_info.P_SendNums != null)
+            numbers.Columns.Add("default", typeof(bool));
+            u_info.P_SendNums = new List<string>();
+            foreach (SenderNumber sender in messageService.GetSenderNumberList(u_info.CorpNum))
             {
-                foreach (string number in u_info.P_SendNums) numbers.Rows.Add(number);
+                u_info.P_SendNums.Add(sender.number);
+                numbers.Rows.Add(sender.number, sender.isDefault);
             }
             return numbers;
         }
@@ -61,6 +64,8 @@ namespace ChurchManager.Message
         internal string GetAccessURL() { return messageService.GetURL(u_info.CorpNum, u_info.ID, "LOGIN"); }
 
         internal string GetSentListURL() { return messageService.GetURL(u_info.CorpNum, u_info.ID, "BOX"); }
+
+        internal string GetSenderNumberURL() { return messageService.GetURL(u_info.CorpNum, u_info.ID, "SENDER"); }
 
         internal string SendSMS(string sendNum, string receiveNum, string receiveName, string content, DateTime? reserveDT, string userID, bool adsYN)
         {

@@ -722,7 +722,7 @@ namespace ChurchManager.ViewWindow
                     break;
                 case OpenLayoutContent.OpenSystemUserManager:
                     strPaneSearch = "panel0020";
-                    cItems = this.DockContainerSetup.GetItems();
+                    cItems = this.DockContainerChristian.GetItems();
                     break;
                 // The main home content is looked up among the Setup container's items, not the
                 // Christian one.
@@ -732,7 +732,7 @@ namespace ChurchManager.ViewWindow
                     break;
                 case OpenLayoutContent.OpenCsHmoe:
                     strPaneSearch = "panel0022";
-                    cItems = this.DockContainerSetup.GetItems();
+                    cItems = this.DockContainerChristian.GetItems();
                     break;
             }
 

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace ChurchManager.ViewWindow.Message
 {
-    /// <summary>발신번호: the sender numbers registered for the SMS account.</summary>
+    /// <summary>발신번호: the SMS account's sender-number page at the gateway, signed in for the link user.</summary>
     public partial class PageMessage_Web_CallerID_Number : Page
     {
         private readonly PageMessage_Main pageMain;
@@ -13,14 +13,14 @@ namespace ChurchManager.ViewWindow.Message
         {
             InitializeComponent();
             pageMain = App._Contents_Get_ClassCollection("PageMessage_Main") as PageMessage_Main;
-            mUser_SendNumber_Select();
+            web_url_go();
         }
 
-        private void mUser_SendNumber_Select()
+        private void web_url_go()
         {
             try
             {
-                listBox_SendNumber.ItemsSource = pageMain.msg_popBill.GetSenderNumberList_DataTable().DefaultView;
+                webBrowser.Navigate(new Uri(pageMain.msg_popBill.GetSenderNumberURL()));
             }
             catch (Exception ex)
             {
@@ -30,7 +30,7 @@ namespace ChurchManager.ViewWindow.Message
 
         private void button_Default_Reflash_Click(object sender, RoutedEventArgs e)
         {
-            mUser_SendNumber_Select();
+            web_url_go();
         }
 
         private void button_Default_Close_Click(object sender, RoutedEventArgs e)

@@ -89,7 +89,7 @@ namespace ChurchManager.ViewWindow.WebPages
 
         private void button_Default_Close_Click(object sender, RoutedEventArgs e)
         {
-            CommUtility.fCloseDxPage(OpenLayoutContent.OpenFinanceReport);
+            CommUtility.fCloseDxPage(OpenLayoutContent.OpenCsHmoe);
         }
 
         private void button_Default_Reflash_Click(object sender, RoutedEventArgs e)
