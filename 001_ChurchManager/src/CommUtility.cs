@@ -727,7 +727,7 @@ namespace ChurchManager
             if (String.IsNullOrWhiteSpace(argSepar))
                 argSepar = " ";
 
-            if (argColumn == null)
+            if (argColumn == null || argColumn == DBNull.Value)
                 return string.Format("{0}null", argSepar);
 
             if ((bool)argColumn) //true, false

@@ -25,6 +25,8 @@ namespace ChurchManager.Tests
             Assert.Equal(",'O''Brien'", CommUtility.fDataDbStrToSqlValue(" O'Brien ", ","));
             Assert.Equal(", null", CommUtility.fDataDbStrToSqlValue(DBNull.Value, ","));
             Assert.Throws<Exception>(() => CommUtility.fDataDbStrToSqlValue((object)null, ","));
+            Assert.Equal(",1", CommUtility.fDataDbBoolToSqlValue(true, ","));
+            Assert.Equal(",null", CommUtility.fDataDbBoolToSqlValue(DBNull.Value, ","));
         }
 
         [Fact]
