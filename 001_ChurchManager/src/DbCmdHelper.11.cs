@@ -129,9 +129,9 @@ namespace ChurchManager
                 for (int iRow = 0; iRow < argArListCmSEQ.Count; iRow++)
                 {
                     string strParam = "@CM_SEQ" + iRow.ToString();
-                    // LW_CM is compared with CONTAINING as text, so a member number like 12 also
-                    // matches 112 or 1203.
-                    strSql += string.Format("{0} LW.LW_CM CONTAINING {1} ", strSplit, strParam);
+                    // LW_CM is compared for equality, so a member number like 12 matches only
+                    // member 12.
+                    strSql += string.Format("{0} LW.LW_CM = {1} ", strSplit, strParam);
                     vParams.Add(new FbParameter(strParam, argArListCmSEQ[iRow].ToString()));
                     strSplit = " OR ";
                 }
