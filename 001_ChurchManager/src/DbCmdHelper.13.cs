@@ -287,7 +287,7 @@ namespace ChurchManager
                     {
                         DataRow[] rows = artFillDataSet.Tables["FINANCE_EXPENSE"].Select("FO_SEQ = " + rdr["FO_SEQ"].ToString(), "", DataViewRowState.CurrentRows);
                         DataRow row = null;
-                        if (rows == null)
+                        if (rows != null && rows.Length > 0)
                         {
                             row = rows[0];
                         }
@@ -334,7 +334,10 @@ namespace ChurchManager
                         row["FO_DEELTED"] = rdr["FO_DEELTED"];
                         row["FO_ADD_VAR1"] = rdr["FO_ADD_VAR1"];
                         row["EXT_FO_ACCOUNT_FULL_TEXT"] = rdr["EXT_FO_ACCOUNT_FULL_TEXT"];
-                        artFillDataSet.Tables["FINANCE_EXPENSE"].Rows.Add(row);
+                        if (row.RowState == DataRowState.Detached)
+                        {
+                            artFillDataSet.Tables["FINANCE_EXPENSE"].Rows.Add(row);
+                        }
                     }
                     // The commit happens while the reader is still open. The reader is closed only
                     // afterwards.
