@@ -44,8 +44,8 @@ namespace ChurchManager
             artStr_CommandText.Append("SELECT FI.FI_SEQ, FI.FI_IN_COUNT, FI.FI_IN_DATE, FI.FI_REG_TIMESTAMP, FI.FI_MOD_TIMESTAMP, FI.FI_COMMENT ");
             artStr_CommandText.Append(" , FI.FI_REG_CM_SEQ, CM_A.CM_NAME AS TJN_REG_CM,FI.FI_REG_ADM_SEQ, FI.FI_MOD_CM_SEQ, CM_B.CM_NAME AS TJN_MOD_CM_NAME ");
             artStr_CommandText.Append(" , FI.FI_MOD_ADM_SEQ, FI.FI_IMPORT_TYPE, FI.FI_PAY_TYPE, FI.FI_PAY_TYPE_COMMENT, FI.FI_AMOUNT ");
-            artStr_CommandText.Append(" , FI.FI_VERIFICATION_CM_SEQ, NULLIF(CM_C.CM_NAME, FI.FI_VERIFICATION_CM_NAME) AS FI_VERIFICATION_CM_NAME  ");
-            artStr_CommandText.Append(" , FI.FI_ORG_YEAR, FI.FI_ORG_SEQ, FI.FI_DEBTOR_CM_SEQ, NULLIF(CM_D.CM_NAME, FI.FI_DEBTOR_CM_NAME) AS FI_DEBTOR_CM_NAME, FI.FI_COMM_GIFTER ");
+            artStr_CommandText.Append(" , FI.FI_VERIFICATION_CM_SEQ, COALESCE(CM_C.CM_NAME, FI.FI_VERIFICATION_CM_NAME) AS FI_VERIFICATION_CM_NAME  ");
+            artStr_CommandText.Append(" , FI.FI_ORG_YEAR, FI.FI_ORG_SEQ, FI.FI_DEBTOR_CM_SEQ, COALESCE(CM_D.CM_NAME, FI.FI_DEBTOR_CM_NAME) AS FI_DEBTOR_CM_NAME, FI.FI_COMM_GIFTER ");
             // Builds the account path from up to three code levels. A missing level gives NULL,
             // and '>'||NULL is also NULL, so COALESCE turns it into ''. Example: levels "A", "B",
             // none gives "A>B".
@@ -255,8 +255,8 @@ namespace ChurchManager
 
                 if (argIsNotNotVerificationName == true)
                 {
-                    artStr_CommandText.Append("OR ( FI.FI_VERIFICATION_CM_SEQ ISNULL )");
-                    artStr_CommandText_Count.Append("OR ( FI.FI_VERIFICATION_CM_SEQ ISNULL )");
+                    artStr_CommandText.Append("OR ( FI.FI_VERIFICATION_CM_SEQ IS NULL )");
+                    artStr_CommandText_Count.Append("OR ( FI.FI_VERIFICATION_CM_SEQ IS NULL )");
                 }
 
                 artStr_CommandText.Append(" ) ");
@@ -321,18 +321,18 @@ namespace ChurchManager
                     switch (argChristSearchMode ?? EmSearchOfferingChristMode.All)
                     {
                         case EmSearchOfferingChristMode.Debtor_Christ :
-                            artStr_CommandText.Append("AND ( FI.FI_DEBTOR_CM_SEQ IS NULL )");
-                            artStr_CommandText_Count.Append("AND ( FI.FI_DEBTOR_CM_SEQ IS NULL )");
+                            artStr_CommandText.Append("OR ( FI.FI_DEBTOR_CM_SEQ IS NULL )");
+                            artStr_CommandText_Count.Append("OR ( FI.FI_DEBTOR_CM_SEQ IS NULL )");
                             break;
                         case EmSearchOfferingChristMode.Debtor_NotChrist :
-                            artStr_CommandText.Append("AND ( FI.FI_ADD_VAR1 IS NULL )");
-                            artStr_CommandText_Count.Append("AND ( FI.FI_ADD_VAR1 IS NULL )");
+                            artStr_CommandText.Append("OR ( FI.FI_ADD_VAR1 IS NULL )");
+                            artStr_CommandText_Count.Append("OR ( FI.FI_ADD_VAR1 IS NULL )");
                             break;
                         default :
-                            artStr_CommandText.Append("AND ( FI.FI_DEBTOR_CM_SEQ IS NULL )");
-                            artStr_CommandText.Append("AND ( FI.FI_ADD_VAR1 IS NULL )");
-                            artStr_CommandText_Count.Append("AND ( FI.FI_DEBTOR_CM_SEQ IS NULL )");
-                            artStr_CommandText_Count.Append("AND ( FI.FI_ADD_VAR1 IS NULL )");
+                            artStr_CommandText.Append("OR ( ( FI.FI_DEBTOR_CM_SEQ IS NULL )");
+                            artStr_CommandText.Append("AND ( FI.FI_ADD_VAR1 IS NULL ) )");
+                            artStr_CommandText_Count.Append("OR ( ( FI.FI_DEBTOR_CM_SEQ IS NULL )");
+                            artStr_CommandText_Count.Append("AND ( FI.FI_ADD_VAR1 IS NULL ) )");
                             break;
                     }
                 }
