@@ -468,7 +468,7 @@ from fi_sum fi
                         rw["cm_code"] = FdDataReaed["cm_code"];
                         if (rw["fi_add_var1"] != null && rw["fi_add_var1"] != DBNull.Value)
                         {
-                            if (rw["cm_name"] != null && rw["cm_name"] != DBNull.Value)
+                            if (FdDataReaed["cm_name"] != null && FdDataReaed["cm_name"] != DBNull.Value)
                             { rw["cm_name"] = FdDataReaed["cm_name"].ToString() + rw["fi_add_var1"].ToString(); }
                             else
                             { rw["cm_name"] = rw["fi_add_var1"].ToString(); }
