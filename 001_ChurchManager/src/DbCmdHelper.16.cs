@@ -412,6 +412,14 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
                 }
             }
 
+            if (argCD_SORT != null)
+            {
+                strInsert1.Append(qm + "CD_SORT");
+                strInsert2.Append(qm + "@CD_SORT");
+                paramList.Add(new FbParameter("@CD_SORT", argCD_SORT.Value));
+                qm = ",";
+            }
+
             FbConnection dbCon = (FbConnection)this.dbConDataHelper.fGetSqlConnion();
             FbCommand dbCmd = dbCon.CreateCommand();
             dbCmd.CommandType = CommandType.Text;
@@ -559,6 +567,34 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
             if (argCD_DATE != null)
             {
                 strUpdate.Append(String.Format(" {0}CD_DATE = '{1}'", qm, argCD_DATE.Value.ToString("yyyy-MM-dd")));
+                qm = ", ";
+            }
+
+            if (argCD_COMMENT != null && !String.IsNullOrWhiteSpace(argCD_COMMENT.ToString()))
+            {
+                strUpdate.Append(String.Format(" {0}CD_COMMENT = @CD_COMMENT", qm));
+                paramList.Add(new FbParameter("@CD_COMMENT", argCD_COMMENT));
+                qm = ", ";
+            }
+
+            if (argCD_TIMESTAMP != null)
+            {
+                strUpdate.Append(String.Format(" {0}CD_TIMESTAMP = @CD_TIMESTAMP", qm));
+                paramList.Add(new FbParameter("@CD_TIMESTAMP", argCD_TIMESTAMP.Value));
+                qm = ", ";
+            }
+
+            if (argCD_USED != null)
+            {
+                strUpdate.Append(String.Format(" {0}CD_USED = @CD_USED", qm));
+                paramList.Add(new FbParameter("@CD_USED", argCD_USED == true ? 1 : 0));
+                qm = ", ";
+            }
+
+            if (argCD_SORT != null)
+            {
+                strUpdate.Append(String.Format(" {0}CD_SORT = @CD_SORT", qm));
+                paramList.Add(new FbParameter("@CD_SORT", argCD_SORT.Value));
                 qm = ", ";
             }
 
