@@ -434,11 +434,11 @@ namespace ChurchManager
 
             if (argRow != null)
             {
-                if (!string.IsNullOrWhiteSpace(argRow["OMP_SEQ"].ToString()))
+                if (string.IsNullOrWhiteSpace(argRow["OMP_SEQ"].ToString()))
                 {
-                    return; // 행이 시퀀스 값을 가지고 있으면 조건 검색 쿼리 하지 않고 복귀한다.
+                    return; // 행이 시퀀스 값을 가지고 있지 않으면 조건 검색 쿼리 하지 않고 복귀한다.
                 }
-                fSqlQuery.Append(" WHERE OMP_DELETED = 0 AND OMPD_SEQ = " + argRow["OMP_SEQ"].ToString().Trim().Replace("'", ""));
+                fSqlQuery.Append(" WHERE OMP_DELETED = 0 AND OMP_SEQ = " + argRow["OMP_SEQ"].ToString().Trim().Replace("'", ""));
             }
             else
             {
