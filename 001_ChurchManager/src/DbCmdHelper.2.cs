@@ -84,8 +84,7 @@ namespace ChurchManager
                 bool imageUpdated = arg_CropInfo.c_image_bm_update;
                 if (imageUpdated)
                 {
-                    if (cmaCheck != ", ") { cmaCheck = ", "; }
-                    imageQuery = cmaCheck + "C_IMAGE_BM = @C_IMAGE_BM ";
+                    imageQuery = "C_IMAGE_BM = @C_IMAGE_BM ";
                 }
             }
 
@@ -168,7 +167,6 @@ namespace ChurchManager
             if (isAutoLogin != null)
             {
                 // 연결정보
-                cmaCheck = ", ";
                 if (isAutoLogin != null && isAutoLogin != false)
                 {
                     dbCmdParameter.Append(String.Format("{0}C_ADDON_BOL1 = 1", cmaCheck, ""));    // 자동로그인
@@ -177,6 +175,7 @@ namespace ChurchManager
                 {
                     dbCmdParameter.Append(String.Format("{0}C_ADDON_BOL1 = 0", cmaCheck, ""));
                 }
+                cmaCheck = ", ";
 
                 if (isRegist != null && isRegist != false)
                 {
@@ -206,7 +205,7 @@ namespace ChurchManager
 
             FbCommand sqlCommend = sqlConnectionHelper.CreateCommand();
             sqlCommend.CommandType = CommandType.Text;
-            sqlCommend.CommandText = String.Format("{0} {1} {2} {3} ", dbCmdString, dbCmdParameter.ToString(), imageQuery, whereQuery.ToString());
+            sqlCommend.CommandText = String.Format("{0} {1} {2}{3} {4} ", dbCmdString, dbCmdParameter.ToString(), (dbCmdParameter.Length > 0 && imageQuery.Length > 0) ? ", " : "", imageQuery, whereQuery.ToString());
 
             if (!String.IsNullOrEmpty(imageQuery))
             {
