@@ -303,7 +303,7 @@ namespace ChurchManager
                             // instant.
                             if (dtReserveDate > dtNow)
                             {
-                                if (dtReserveDate > dtNow.AddMinutes(-15))
+                                if (dtReserveDate > dtNow.AddMinutes(15))
                                 {
                                     newRow["STATUS"] = @"1";
                                     newRow["STATUS_TEXT"] = @"대기";
