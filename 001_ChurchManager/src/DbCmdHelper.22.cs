@@ -292,10 +292,8 @@ namespace ChurchManager
                             + "					||'-'|| substring(CM.CM_BIRTHDAYN from 7 for 2)) as date), "
                             + "						CURRENT_DATE )+1 <= 89) ) ");
 
-            // Only this last branch carries GROUP BY CM.CM_GENDER. It returns one '90대' row per
-            // distinct gender among members aged 90 or more, and no row when there are none. Every
-            // earlier branch is an ungrouped COUNT and always returns exactly one row, even when
-            // the count is zero.
+            // Like every earlier branch, this last branch is an ungrouped COUNT and always returns
+            // exactly one row, even when the count is zero.
             sbSql.Append(" UNION ALL SELECT  '90대'"
                             + " AS TOT_ACCOUNT, COUNT(CM.CM_GENDER ) AS TOT_COUNT  "
                             + " FROM CHRIST_MEMBER CM  "
@@ -305,8 +303,7 @@ namespace ChurchManager
                             + "						cast( (substring(CM.CM_BIRTHDAYN from 1 for 4) "
                             + "							||'-'|| substring(CM.CM_BIRTHDAYN from 5 for 2) "
                             + "								||'-'|| substring(CM.CM_BIRTHDAYN from 7 for 2)) as date), "
-                            + "					CURRENT_DATE )+1) >= 90 ) "
-                            + " GROUP BY CM.CM_GENDER ");
+                            + "					CURRENT_DATE )+1) >= 90 ) ");
 
             // Connection과 Command 객체를 구합니다.
             FbConnection sq_Conn = this.dbConDataHelper.fGetSqlConnion() as FbConnection;
