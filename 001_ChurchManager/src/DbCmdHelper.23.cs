@@ -328,15 +328,15 @@ order by cca.cd_sort_no
             {
                 // Single quotes are stripped from every value placed inside a quoted literal, so
                 // none of them can end the literal early.
-                query.Append(string.Format(" WHERE FI.FI_IMPORT_TYPE = {0} AND EXTRACT(YEAR FROM FI.FI_IN_DATE) = '{1}' ", ((int)argImportType).ToString(), argFilterYear.Replace("'", "")));
+                query.Append(string.Format(" WHERE FI.FI_DEELTED = 0 AND FI.FI_IMPORT_TYPE = {0} AND EXTRACT(YEAR FROM FI.FI_IN_DATE) = '{1}' ", ((int)argImportType).ToString(), argFilterYear.Replace("'", "")));
             }
             else if (argSearchDate != null && string.IsNullOrWhiteSpace(argSearchDate) == false)
             {
-                query.Append(string.Format(" WHERE FI.FI_IMPORT_TYPE = {0}  AND FI_IN_DATE = '{1}' ", ((int)argImportType).ToString().Replace("'", ""), argSearchDate.Replace("'", "")));
+                query.Append(string.Format(" WHERE FI.FI_DEELTED = 0 AND FI.FI_IMPORT_TYPE = {0}  AND FI_IN_DATE = '{1}' ", ((int)argImportType).ToString().Replace("'", ""), argSearchDate.Replace("'", "")));
             }
             else
             {
-                query.Append(string.Format(" WHERE FI.FI_IMPORT_TYPE = {0}  AND (FI_IN_DATE >= '{1}' AND FI_IN_DATE <= '{2}') ", ((int)argImportType).ToString().Replace("'", ""), argStartDate.Replace("'", ""), argEndDate.Replace("'", "")));
+                query.Append(string.Format(" WHERE FI.FI_DEELTED = 0 AND FI.FI_IMPORT_TYPE = {0}  AND (FI_IN_DATE >= '{1}' AND FI_IN_DATE <= '{2}') ", ((int)argImportType).ToString().Replace("'", ""), argStartDate.Replace("'", ""), argEndDate.Replace("'", "")));
             }
 
 
