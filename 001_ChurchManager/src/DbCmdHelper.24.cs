@@ -34,11 +34,12 @@ namespace ChurchManager
 
             // Depth, sequence and year are selected as NULL only so that the row has the same
             // columns as the other summary tables; only the account name and the sum come from the
-            // data. This query does not filter on FO_DEELTED.
+            // data. Only rows with FO_DEELTED = 0 are summed.
             sbQry.Append(" SELECT NULL AS TOT_DEPTH, NULL AS TOT_ACCOUNT_SEQ,  COALESCE(EXA.FO_ACCOUNT_NAME,'') AS TOT_ACCOUNT, NULL AS TOT_YEAR, SUM( COALESCE(EXA.FO_AMOUNT,0)) AS TOT_AMOUNT_SUM   ");
             sbQry.Append(" FROM FINANCE_EXPENSE EXA ");
+            sbQry.Append(" WHERE EXA.FO_DEELTED = 0 ");
 
-            string strWhereKey = " WHERE ";
+            string strWhereKey = " AND ";
 
             // The same argument is tested twice, so only argSearchDate controls this exact-date
             // filter. argFilterYear is not used in this method.
