@@ -66,7 +66,7 @@ namespace ChurchManager
             sSql.Append("       , cc_type_sub.cd_text CM_TYPE_SUB_TXT ");
             sSql.Append("FROM CHRIST_MEMBER CM ");
             sSql.Append("     left join christ_code cc_type on cm.cm_type = cc_type.cd_seq and cc_type.cd_cdd_fk=8  ");
-            sSql.Append("     left join christ_code cc_type_sub on cm.cm_type_sub = cc_type_sub.cd_seq and cc_type.cd_cdd_fk=15 ");
+            sSql.Append("     left join christ_code cc_type_sub on cm.cm_type_sub = cc_type_sub.cd_seq and cc_type_sub.cd_cdd_fk=15 ");
             sSql.Append(" ORDER BY CM.CM_NAME, CM.CM_CODE DESC ");
             #endregion
 
@@ -252,10 +252,10 @@ namespace ChurchManager
             sbSql.Append(@"
 SELECT count(*) FROM CHRIST_MEMBER cm
  LEFT JOIN CHRIST_CODE B ON (B.CD_SEQ = cm.CM_BIRTHDAY_CODE)
-WHERE cm.CM_IS_DELETED=0 AND
+WHERE cm.CM_IS_DELETED=0 AND (
       ( B.CD_CODE='BT10010' and cast(substring(cm.CM_BIRTHDAYN from 5 for 4 ) as integer) >= @lunaS and cast(substring(cm.CM_BIRTHDAYN from 5 for 4 ) as integer) <= @lunaE  ) OR
       ( B.CD_CODE='BT10020' and cast(substring(cm.CM_BIRTHDAYN from 5 for 4 ) as integer) >= @korS and cast(substring(cm.CM_BIRTHDAYN from 5 for 4 ) as integer) <= @korE  ) 
-       ");
+       )");
             #endregion
             FbConnection con = this.dbConDataHelper.fGetSqlConnion() as FbConnection;
             FbCommand cmd = con.CreateCommand();
