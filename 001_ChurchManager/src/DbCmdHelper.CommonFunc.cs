@@ -215,7 +215,7 @@ namespace ChurchManager
                             if (zipcode_length >= 6)
                             {
                                 strFirstZip = strZip.Substring(0, 3);
-                                strLastZip = strZip.Substring(2, 3);
+                                strLastZip = strZip.Substring(3, 3);
                             }
                             Row["GRID_ZIP_F"] = strFirstZip;         // 우편번호
                             Row["GRID_ZIP_L"] = strLastZip;         // 우편번호
@@ -853,8 +853,8 @@ namespace ChurchManager
                             // Every accepted image is re-encoded as JPEG, while ATT_FILE_TYPE1
                             // keeps the original extension. For example, a PNG gives "img.png"
                             // with JPEG bytes.
-                            System.Drawing.Image thumbImage = System.Drawing.Image.FromFile(arg_att1);
                             byte[] arrByte = null;
+                            using (System.Drawing.Image thumbImage = System.Drawing.Image.FromFile(arg_att1))
                             using (System.IO.MemoryStream mss = new System.IO.MemoryStream())
                             {
                                 thumbImage.Save(mss, System.Drawing.Imaging.ImageFormat.Jpeg);                                
