@@ -97,6 +97,8 @@ order by cg.cg_sort ";
                     // Commit runs while the reader is still open.
                     myBranovanTran.Commit();
 
+                    rtnValue = true;
+
                     if (!myReader.IsClosed)
                     {
                         myReader.Close();
