@@ -366,11 +366,11 @@ namespace ChurchManager
 
 
             DataView tDv_CodeUtilLef8 = new DataView(tDt_CodeUtilLef, "CUL_CODE = 8", "", System.Data.DataViewRowState.CurrentRows);
-            // When the row is missing, the result reports true while the stored row is written as
-            // false, so this call and the next one return different values.
+            // When the row is missing, the result reports false and the stored row is written as
+            // false, so this call and the next one return the same value.
             if (tDv_CodeUtilLef8 == null || tDv_CodeUtilLef8.Count < 1)
             {
-                liReuta_Result.IsRemoteConnect = true;
+                liReuta_Result.IsRemoteConnect = false;
                 
                 DataRow tDr_CodeUtilLef8 = tDt_CodeUtilLef.NewRow();
                 tDr_CodeUtilLef8["CUL_CODE"] = 8;
@@ -418,11 +418,11 @@ namespace ChurchManager
 
             DataView tDv_CodeUtilLef101 = new DataView(tDt_CodeUtilLef, "CUL_CODE = 101", "", System.Data.DataViewRowState.CurrentRows);
             
-            // As with code 8, a missing row returns true but stores false, so only the first call
-            // after seeding reports true.
+            // As with code 8, a missing row returns false and stores false, so the first call
+            // after seeding agrees with later calls.
             if (tDv_CodeUtilLef101 == null || tDv_CodeUtilLef101.Count < 1)
             {
-                liReuta_Result.Is_Connected_S_Admin = true;
+                liReuta_Result.Is_Connected_S_Admin = false;
                 
                 DataRow tDr_CodeUtilLef101 = tDt_CodeUtilLef.NewRow();
                 tDr_CodeUtilLef101["CUL_CODE"] = 101;
