@@ -1423,12 +1423,9 @@ CREATE TABLE CHRIST_GRADE (
 
             cmd.CommandType = CommandType.Text;
             // Firebird accepts parameters only as values, not as identifiers such as table or
-            // column names in DDL. This statement gets placeholder names where the identifiers
-            // should go.
-            cmd.CommandText = @" ALTER TABLE @Table DROP @Column ";
+            // column names in DDL. The names are therefore written into the statement text.
+            cmd.CommandText = " ALTER TABLE " + argTable.Trim().Replace("'", "") + " DROP " + argColumn.Trim().Replace("'", "") + " ";
 
-            cmd.Parameters.Add("@Column", FbDbType.VarChar).Value = argColumn;
-            cmd.Parameters.Add("@Table", FbDbType.VarChar).Value = argTable;
             try {
                 CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
@@ -2152,7 +2149,7 @@ where fou.fo_account is null  ";
             cmd1.CommandText = @"
 update budget_account bau
 set bau.ba_account = (
-    select (
+    select first 1 (
             select first 1 ccm.cd_seq cdseq
             from christ_code ccm
                 left outer join christ_code cca on (ccm.cd_d1 = cca.cd_seq)
@@ -2363,9 +2360,10 @@ where bau.ba_account is null";
                         wsBT10010_Seq = fr["cd_seq"] + "";
                         wsBT10010_Name = fr["cd_text"] + "";
                     }
+                    fr.Close();
                     
                     cmd.CommandText = " SELECT * FROM CHRIST_CODE WHERE CD_CODE = 'BT10020' ";
-                    // The first reader is not closed before this one replaces it on the same
+                    // The first reader is closed before this one replaces it on the same
                     // command.
                     fr = cmd.ExecuteReader();
                     while (fr.Read()) {
