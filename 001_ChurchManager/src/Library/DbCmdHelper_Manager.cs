@@ -295,6 +295,7 @@ namespace ChurchManager.Library
                                 }
                             }
                         }
+                        dr2.Close();
                     }
                     tran2.Commit();
                 }
