@@ -47,11 +47,11 @@ namespace ChurchManager.Library
         /// </summary>
         private Exception SetIE_MAx_KeyforWebBrowserControl(string appName)
         {
-            int nBrowserVer = GetBrowserVersion();
+            int nBrowserVer = GetBrowserVersion() * 1000;
             RegistryKey RegKey = null;
             try
             {
-                if (System.Environment.Is64BitOperatingSystem)
+                if (System.Environment.Is64BitOperatingSystem && !System.Environment.Is64BitProcess)
                     RegKey = Registry.LocalMachine.OpenSubKey(
                         @"SOFTWARE\\Wow6432Node\\Microsoft\\Internet Explorer\\MAIN\\" +
                         @"FeatureControl\\FEATURE_BROWSER_EMULATION", true);
