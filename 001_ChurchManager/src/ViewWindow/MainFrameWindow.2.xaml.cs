@@ -82,7 +82,13 @@ namespace ChurchManager.ViewWindow
             }
             catch (Exception err1)
             {
-                File.AppendAllText(@"c:\branovan-error.txt", "\n \n 업데이터 변경 실패: \n \n" + (err1.InnerException != null ? err1.InnerException.Source : "") + err1.Message);
+                try
+                {
+                    File.AppendAllText(@"c:\branovan-error.txt", "\n \n 업데이터 변경 실패: \n \n" + (err1.InnerException != null ? err1.InnerException.Source : "") + err1.Message);
+                }
+                catch (Exception)
+                {
+                }
                 MessageBox.Show("업데이터 버전업에 실패하였습니다.\n같은 에러가 계속 출력시 프로그램을 재설치 하여 주세요.\n\n");
             }
             #endregion
@@ -310,7 +316,13 @@ namespace ChurchManager.ViewWindow
                     }
                     catch (Exception ex)
                     {
-                        File.AppendAllText(@"c:\branovan-error.txt", "\n \n 인증서버 접속 오류 M8: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
+                        try
+                        {
+                            File.AppendAllText(@"c:\branovan-error.txt", "\n \n 인증서버 접속 오류 M8: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
+                        }
+                        catch (Exception)
+                        {
+                        }
                     }
 
 
@@ -420,7 +432,13 @@ namespace ChurchManager.ViewWindow
                     }
                     catch (Exception ex)
                     {
-                        File.AppendAllText(@"c:\branovan-error.txt", "\n \n 인증서버 접속 오류 M8: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
+                        try
+                        {
+                            File.AppendAllText(@"c:\branovan-error.txt", "\n \n 인증서버 접속 오류 M8: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
+                        }
+                        catch (Exception)
+                        {
+                        }
                     }
 
                     // Bar Setup
@@ -851,7 +869,7 @@ namespace ChurchManager.ViewWindow
 
         bool f_Change_DataVersion_Update()
         {
-            var ret = App.dbCmdHelper.mSystem_DB_DesignVersion_Update("2.300");
+            var ret = App.dbCmdHelper.mSystem_DB_DesignVersion_Update(App.ThisVersionDataDesign);
             return ret;
         }
 
