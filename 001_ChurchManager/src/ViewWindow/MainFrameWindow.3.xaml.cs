@@ -757,10 +757,9 @@ namespace ChurchManager.ViewWindow
                         // the same content does nothing the second time.
                         if ((((BaseLayoutItem)cItems[qq]).Name == strPaneSearch) && (!((BaseLayoutItem)cItems[qq]).IsClosed))
                         {
-                            // The close request always goes through the Christian container's
-                            // DockController, even when the panel was found among the Setup
-                            // container's items.
-                            this.DockContainerChristian.DockController.Close(cItems[qq]);
+                            // The close request goes through the DockController of the container
+                            // whose items were searched.
+                            ((arg == OpenLayoutContent.OpenSetup || arg == OpenLayoutContent.OpenMainHome) ? this.DockContainerSetup : this.DockContainerChristian).DockController.Close(cItems[qq]);
                         }
                     }
                 }
