@@ -356,9 +356,8 @@ namespace ChurchManager.ViewWindow
                     _dlm = DockContainerSetup;
                     _docHost = _dlm.GetItem(_name) as DocumentGroup;
                     _xamlFile = "ViewWindow\\WinLite\\UclSystemAdmin.xaml";
-                    // This shares "panel0019" with OpenSetup. Whichever of the two is open is
-                    // activated when the other is asked for.
-                    _titleHeader = "panel0019";
+                    // This has its own panel name, separate from OpenSetup's "panel0019".
+                    _titleHeader = "panel0023";
                     break;
 
                 case OpenLayoutContent.OpenSetup:
