@@ -416,7 +416,7 @@ namespace ChurchManager.ViewWindow
                 if (drow["MS_A25"] != null && drow["MS_A25"] != DBNull.Value &&
                     !string.IsNullOrEmpty(drow["MS_A25"].ToString()))
                 {
-                    bool.Parse(drow["MS_A25"].ToString());
+                    Link_SubChristianStatistic.IsEnabled = bool.Parse(drow["MS_A25"].ToString());
                 }
                 #endregion
 
