@@ -118,7 +118,7 @@ namespace ChurchManager.ViewWindow
             }
 
             barStatkc_LoginAccount.IsVisible = true;
-            barStatkc_LoginAccount.Content = string.Format(App.ThisVersionTitle + " " + App.ThisVersionNo + 
+            barStatkc_LoginAccount.Content = string.Format("{0}", App.ThisVersionTitle + " " + App.ThisVersionNo + 
                 " | " + sCustomerChurch + " | " + App.customerID + "님 ");
 
             sSystemTitleTheme = branovan_dxTheme_Get_name();
