@@ -459,7 +459,7 @@ namespace ChurchManager.ViewWindow.Message
             try
             {
                 Popbill.CorpInfo linkInfo = msg_popbill.GetCorpInfo(newStr, id);
-                if (linkInfo.corpName != msg_LinkUser.CorpName)
+                if (linkInfo.corpName != textEdit_reg_CropName.Text.Trim())
                 {
                     System.Windows.MessageBox.Show("회사명(교회명)이 상이합니다. 올바른 회사명을 입력하여 주세요.", "[ERROR]", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                     return;
@@ -468,7 +468,7 @@ namespace ChurchManager.ViewWindow.Message
                 msg_LinkUser.ID = id;
                 msg_LinkUser.Is_Registed = true;
                 
-                f_Update_S1_Info(false);
+                f_Update_S1_Info(true);
             }
             catch (System.Exception ex)
             {
