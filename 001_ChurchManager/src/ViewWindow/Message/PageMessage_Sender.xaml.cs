@@ -121,7 +121,7 @@ namespace ChurchManager.ViewWindow.Message
                 {
                     if (((bool?)drv[1]) == true)
                     {
-                        this.comboBoxEdit_SendNumber.SelectedItem = drv.Row;
+                        this.comboBoxEdit_SendNumber.SelectedItem = drv;
                     }
                 }
             }
@@ -462,6 +462,11 @@ namespace ChurchManager.ViewWindow.Message
 
                 tmpMsg.content = ret_Content;
                 msg_List.Add(tmpMsg);
+            }
+            if (msg_List.Count < 1)
+            {
+                MessageBox.Show("수신자를 추가하여 주세요.", "[경고]", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return;
             }
             #endregion
 
@@ -1058,9 +1063,8 @@ namespace ChurchManager.ViewWindow.Message
                         if (string.IsNullOrWhiteSpace(tmpTelNoValue) == false)
                         {
                             // The duplicate-number prompt appears only at the first duplicate.
-                            // That answer then applies to all later rows, including rows whose
-                            // number is not a duplicate: after No, every later row with a number
-                            // is skipped.
+                            // That answer then applies to all later duplicate rows: after No,
+                            // every later row whose number is a duplicate is skipped.
                             if (msgBox_result2 == MessageBoxResult.None)
                             {
                                 // Quotes are doubled so the number can sit inside a
@@ -1072,7 +1076,7 @@ namespace ChurchManager.ViewWindow.Message
                                     if (msgBox_result2 == MessageBoxResult.No) continue;
                                 }
                             }
-                            else if (msgBox_result2 == MessageBoxResult.No)
+                            else if (msgBox_result2 == MessageBoxResult.No && this.dtRecipient.Select(string.Format(" MR_HP_NO_VALUE = '{0}'", tmpTelNoValue.Replace("'", "''"))).Length > 0)
                             {
                                 continue;
                             }
@@ -1083,7 +1087,7 @@ namespace ChurchManager.ViewWindow.Message
                         #region 중복된 성도
 
                         // The same asked-once rule applies to an already added member, matched by
-                        // MR_CM_SEQ. After No, every later row is skipped.
+                        // MR_CM_SEQ. After No, every later already added member is skipped.
                         if (msgBox_result3 == MessageBoxResult.None)
                         {
                             // tmpSeq is inserted unquoted, so it must be a numeric value. An empty
@@ -1096,7 +1100,7 @@ namespace ChurchManager.ViewWindow.Message
                                 if (msgBox_result3 == MessageBoxResult.No) continue;
                             }
                         }
-                        else if (msgBox_result3 == MessageBoxResult.No)
+                        else if (msgBox_result3 == MessageBoxResult.No && this.dtRecipient.Select(string.Format(" MR_CM_SEQ = {0}", tmpSeq)).Length > 0)
                         {
                             continue;
                         }
