@@ -136,7 +136,7 @@ namespace ChurchManager.ViewWindow.Message
                     var isDefalt = (bool?) ((System.Data.DataRowView) iRow)[1];
                     if (isDefalt == true)
                     {
-                        comboBoxEdit_SendNumber.SelectedItem = ((System.Data.DataRowView) iRow).Row;
+                        comboBoxEdit_SendNumber.SelectedItem = iRow;
                     }
                 }
             }
@@ -363,7 +363,7 @@ namespace ChurchManager.ViewWindow.Message
                 DateTime reserveDate = (DateTime) row["RESERVE_DATE"];
                 // Every checked row is validated before any cancel request is made. A single row
                 // that fails here stops the whole batch, and nothing is cancelled.
-                if (reserveDate < cDate.AddMinutes(-15))
+                if (reserveDate < cDate.AddMinutes(15))
                 {
                     MessageBox.Show("예약취소는 발송 15분전에 가능합니다.\n" + "새로고침 후 다시 시도하여 주세요. ", "", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     return false;
