@@ -74,7 +74,7 @@ namespace ChurchManager.ViewWindow.Pages
         private void mUser_SearchField_Init()
         {
             App.appDateTimeNowInit = App.dbCmdHelper.get_ToDay();
-            string[] strToDay = CommUtility.fConvert_ToDayTo_XX("ToYear", dateEdit_Search_Year.DateTime);
+            string[] strToDay = CommUtility.fConvert_ToDayTo_XX("ToYear", App.appDateTimeNowInit);
 
             this.dateEdit_Search_Start_IN_DATE.EditValue = strToDay[0].ToString();
             this.dateEdit_Search_END_IN_DATE.EditValue = strToDay[1].ToString();
@@ -278,7 +278,11 @@ namespace ChurchManager.ViewWindow.Pages
             sfd.DefaultExt = ".xls";
 
             bool? firstResult = sfd.ShowDialog();
-            // If the dialog is cancelled, the export still runs and writes to this fixed path.
+            // If the dialog is cancelled, nothing is exported.
+            if (firstResult != true)
+            {
+                return;
+            }
             string firstPath = @"C:\report00";
 
             if (firstResult == true)
