@@ -536,10 +536,13 @@ namespace ChurchManager.ViewWindow.Pages {
             Dialog.DefaultExt = ".xls";
             Nullable<bool> result = Dialog.ShowDialog();
 
-            // This path is used when the dialog is not confirmed, so an export still takes place.
+            // Nothing is exported when the dialog is not confirmed.
             string Edit_FileName = @"C:\report00";
             if (result == true) {
                 Edit_FileName = Dialog.FileName;
+            }
+            else {
+                return;
             }
 
             // TextExportMode.Text writes cells as displayed text, so amounts carry the mask
