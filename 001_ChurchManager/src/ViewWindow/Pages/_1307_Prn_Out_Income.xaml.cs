@@ -98,7 +98,7 @@ namespace ChurchManager.ViewWindow.Pages
 
             App.appDateTimeNowInit = App.dbCmdHelper.get_ToDay();
 
-            string[] strDayArray = CommUtility.fConvert_ToDayTo_XX("ToYear", dateEdit_Search_Year.DateTime);
+            string[] strDayArray = CommUtility.fConvert_ToDayTo_XX("ToYear", App.appDateTimeNowInit);
 
             dateEdit_Search_Start_IN_DATE.EditValue = strDayArray[0];
             dateEdit_Search_END_IN_DATE.EditValue = strDayArray[1];
@@ -337,7 +337,11 @@ namespace ChurchManager.ViewWindow.Pages
             newDlg.DefaultExt = ".xls";
 
             bool? result = newDlg.ShowDialog();
-            // If the dialog is cancelled, the export still runs and writes to this fixed path.
+            if (result != true)
+            {
+                return;
+            }
+            // Default path, replaced below by the file chosen in the dialog.
             string filePath = "C:\\report00";
 
             if (result == true)
