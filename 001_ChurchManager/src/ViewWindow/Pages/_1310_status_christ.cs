@@ -85,7 +85,7 @@ namespace ChurchManager.ViewWindow.Pages
             App.appDateTimeNowInit = App.dbCmdHelper.get_ToDay();
 
             //2) Sever 일자로 Search Field Binding
-            string[] sDate = CommUtility.fConvert_ToDayTo_XX("ToYear", this.dateEdit_Search_Year.DateTime);
+            string[] sDate = CommUtility.fConvert_ToDayTo_XX("ToYear", App.appDateTimeNowInit);
             // Only the first element, the start of the year range, goes into the editor.
             this.dateEdit_Search_Year.EditValue = sDate[0];
         }
