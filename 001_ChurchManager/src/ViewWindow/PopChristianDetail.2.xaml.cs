@@ -757,13 +757,16 @@ namespace ChurchManager.ViewWindow
                     this.dtChristOffering.Clear();
 
                     // The filter is built from the reloaded CM_SEQ. When no parent table was
-                    // given, the view finds no rows and the parent row fields keep their previous
+                    // given, no view is built and the parent row fields keep their previous
                     // values.
-                    DataView dvParentChrist = new DataView(this.dtParentChrist, "CM_SEQ = " + drNew["CM_SEQ"].ToString(), "", DataViewRowState.CurrentRows);
-                    if (dvParentChrist.Count > 0)
+                    if (this.dtParentChrist != null)
                     {
-                        this.lgParentChrist = long.Parse(drNew["CM_SEQ"].ToString());
-                        this.drParentChrist = dvParentChrist[0].Row;
+                        DataView dvParentChrist = new DataView(this.dtParentChrist, "CM_SEQ = " + drNew["CM_SEQ"].ToString(), "", DataViewRowState.CurrentRows);
+                        if (dvParentChrist.Count > 0)
+                        {
+                            this.lgParentChrist = long.Parse(drNew["CM_SEQ"].ToString());
+                            this.drParentChrist = dvParentChrist[0].Row;
+                        }
                     }
 
                     // The window switches to edit mode on the member just saved, reached through
