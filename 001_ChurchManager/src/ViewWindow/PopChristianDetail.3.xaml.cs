@@ -21,8 +21,8 @@ namespace ChurchManager.ViewWindow
         /// Validates the form, copies it into drParentChrist inside a BeginEdit/EndEdit pair,
         /// rejects a member number (CM_CODE) already held by another member, then writes the row
         /// and photo and reloads both. Returns false only for a validation failure, a duplicate
-        /// CM_CODE or a failed duplicate check. A failed database update still falls through to
-        /// return true after showing its message.
+        /// CM_CODE, a failed duplicate check or a failed database update, which also shows its
+        /// message.
         /// </summary>
         private bool mUsr_Update_Christian(DataRow argDrChristInfo)
         {
@@ -595,10 +595,11 @@ namespace ChurchManager.ViewWindow
             }
             catch (Exception exception3)
             {
-                // The update failed, so the form's values are discarded from the row. Control then
-                // reaches the finally and the closing return true.
+                // The update failed, so the form's values are discarded from the row. The method
+                // then returns false after the finally runs.
                 this.drParentChrist.CancelEdit();
                 MessageBox.Show("성도정보를 수정할수 없습니다. 잠시후 다시 시도하여 주세요\n[" + exception3.Message + "]");
+                return false;
             }
             finally
             {
