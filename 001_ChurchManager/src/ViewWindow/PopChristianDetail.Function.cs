@@ -208,9 +208,11 @@ namespace ChurchManager.ViewWindow {
                 
                 /// 현재 날짜를 미리 저장
                 App.appDateTimeNowInit = DateTime.Now;
-                // Rewrites the date control's own value as a short date string, so the field shows
-                // just the date without the time.
-                this.dateEdit_CM_REGISTER_DATETIME.Text = this.dateEdit_CM_REGISTER_DATETIME.DateTime.ToShortDateString();
+                // Rewrites the date control's own value, or today's date when it is empty, as a short
+                // date string, so the field shows just the date without the time.
+                this.dateEdit_CM_REGISTER_DATETIME.Text = string.IsNullOrEmpty(this.dateEdit_CM_REGISTER_DATETIME.Text)
+                    ? App.appDateTimeNowInit.ToShortDateString()
+                    : this.dateEdit_CM_REGISTER_DATETIME.DateTime.ToShortDateString();
                 
                 this.dXTabItem4.IsEnabled = false;
                 this.dXTabItem5.IsEnabled = false;
@@ -319,7 +321,7 @@ namespace ChurchManager.ViewWindow {
             // keeps the date the user entered.
             if (string.IsNullOrEmpty(this.dateEdit_CM_REGISTER_DATETIME.Text)) {
                 App.appDateTimeNowInit = DateTime.Now;
-                this.dateEdit_CM_REGISTER_DATETIME.Text = this.dateEdit_CM_REGISTER_DATETIME.DateTime.ToShortDateString();
+                this.dateEdit_CM_REGISTER_DATETIME.Text = App.appDateTimeNowInit.ToShortDateString();
             }
             this.dateEdit_CM_MODY_DATETIME.Text = "";
             this.textBox_CM_MEMO.Text = "";
