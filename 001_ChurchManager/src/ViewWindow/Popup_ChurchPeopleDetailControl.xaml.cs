@@ -62,13 +62,10 @@ namespace ChurchManager.ViewWindow
                 {
                     // Only a BitmapImage backed by a MemoryStream can be re-encoded; any other
                     // source returns early without saving or clearing the photo.
-                    System.Drawing.Image drawBit = System.Drawing.Image.FromStream(stream);
+                    System.Drawing.Image drawBit = System.Drawing.Image.FromStream(new MemoryStream(stream.ToArray()));
 
-                    // The source stream is closed after System.Drawing has read it, so the
-                    // BitmapImage on screen can no longer be re-read from this stream; a second
-                    // save on the same Source finds CanRead false and saves nothing.
-                    stream.Close();
-                    stream.Dispose();
+                    // System.Drawing reads its own copy of the bytes, so the source stream stays
+                    // open and the BitmapImage on screen can be saved again later.
                     stream = null;
 
                     // Every saved photo is forced to 100 x 120 pixels regardless of the source
@@ -869,6 +866,12 @@ namespace ChurchManager.ViewWindow
         #region  헌금내역
         private void dateEdit_BtnInfo_Reflash_Offering_Year_Click(object sender, RoutedEventArgs e)
         {
+            App.appDateTimeNowInit = DateTime.Now;
+            dateEdit_Add_Offering_Year.Text = App.appDateTimeNowInit.ToShortDateString();
+        }
+
+        private void dateEdit_Add_Offering_Year_EditValueChanged(object sender, DevExpress.Xpf.Editors.EditValueChangedEventArgs e)
+        {
             //최초 로드시 skip하는 Logic
             if (!isExeAddinfo_Offering)
             {
@@ -882,14 +885,6 @@ namespace ChurchManager.ViewWindow
             {
                 mUser_Christ_Offering_Select(long.Parse(drParentChrist["CM_SEQ"].ToString().Trim().Replace("'", "")));
             }
-        }
-
-        private void dateEdit_Add_Offering_Year_EditValueChanged(object sender, DevExpress.Xpf.Editors.EditValueChangedEventArgs e)
-        {
-            // This handler resets the editor to today whenever its value changes, so setting the
-            // text here raises the event again.
-            App.appDateTimeNowInit = DateTime.Now;
-            dateEdit_Add_Offering_Year.Text = App.appDateTimeNowInit.ToShortDateString();
         }
 
         #endregion
