@@ -36,6 +36,7 @@ namespace ChurchManager.ViewWindow
             callBack_Address.postcode2 = postcode2.Trim();
             callBack_Address.fullRoadAddr = fullRoadAddr.Trim();
             callBack_Address.jibunAddress = jibunAddress.Trim();
+            callBack_Address.isEmpty = false;
 
             callBack_Obj.activePost(callBack_Address);
         }
