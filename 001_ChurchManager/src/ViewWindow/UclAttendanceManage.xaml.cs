@@ -568,6 +568,9 @@ namespace ChurchManager.ViewWindow
             int rowHandle = view.GetRowHandleByMouseEventArgs(e);
             ColumnBase column = view.GetColumnByMouseEventArgs(e);
 
+            if (rowHandle == DevExpress.Xpf.Grid.DataControlBase.InvalidRowHandle)
+                return;
+
             if (column != null)
             {
                 // Matching uses the column's x:Name, which must stay in step with the strings
