@@ -482,7 +482,11 @@ namespace ChurchManager.ViewWindow
             // Display SaveFileDialog by calling ShowDialog method 
             bool? result = dlg.ShowDialog();
 
-            // When the dialog is cancelled, the export still runs, to this fixed path.
+            // When the dialog is cancelled, nothing is exported.
+            if (result != true)
+            {
+                return;
+            }
             string filename = "C:\\budget001";
             // Get the selected file name 
             if (result == true)
