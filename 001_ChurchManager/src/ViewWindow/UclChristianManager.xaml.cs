@@ -910,6 +910,7 @@ namespace ChurchManager.ViewWindow
                 bolIsSearchComboChrist = true;
                 return;
             }
+            rowPageCurrent = 1;
             mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
         }
 
@@ -924,6 +925,7 @@ namespace ChurchManager.ViewWindow
                 isChangSelect_InDate = true;
                 return;
             }
+            rowPageCurrent = 1;
             mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
         }
 
@@ -962,6 +964,8 @@ namespace ChurchManager.ViewWindow
             sfd.FileName = "NewExcel";
             sfd.DefaultExt = ".xls";
             bool? ret = sfd.ShowDialog();
+            if (ret != true)
+                return;
 
             string xlsFile = @"C:\save001";
 
@@ -1030,6 +1034,7 @@ namespace ChurchManager.ViewWindow
             }
             if (e.Key == System.Windows.Input.Key.Return)
             {
+                rowPageCurrent = 1;
                 mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
                 return;
             }
@@ -1044,6 +1049,7 @@ namespace ChurchManager.ViewWindow
             }
             if (e.Key == System.Windows.Input.Key.Return)
             {
+                rowPageCurrent = 1;
                 mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
                 return;
             }
@@ -1059,6 +1065,7 @@ namespace ChurchManager.ViewWindow
             }
             if (e.Key == System.Windows.Input.Key.Return)
             {
+                rowPageCurrent = 1;
                 mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
                 return;
             }
@@ -1083,8 +1090,8 @@ namespace ChurchManager.ViewWindow
                 // Prev/next with an empty field first fills in the current month's range.
                 if (this.textEdit_Search_Brithday_S.EditValue == null || string.IsNullOrWhiteSpace(this.textEdit_Search_Brithday_S.EditValue.ToString().Replace("-", "")) || this.textEdit_Search_Brithday_E.EditValue == null || string.IsNullOrWhiteSpace(this.textEdit_Search_Brithday_E.EditValue.ToString().Replace("-", "")))
                 {
-                    textEdit_Search_Brithday_S.EditValue = dofmmi.getMonthStartDate("-");
-                    textEdit_Search_Brithday_E.EditValue = dofmmi.getMonthEndDate("-");
+                    textEdit_Search_Brithday_S.EditValue = dofmmi.getMonthStart_MMdd("-");
+                    textEdit_Search_Brithday_E.EditValue = dofmmi.getMonthEndDate_MMdd("-");
                 }
 
                 if (this.textEdit_Search_Brithday_S.EditValue == null || string.IsNullOrWhiteSpace(this.textEdit_Search_Brithday_S.EditValue.ToString().Replace("-", "")) || this.textEdit_Search_Brithday_E.EditValue == null || string.IsNullOrWhiteSpace(this.textEdit_Search_Brithday_E.EditValue.ToString().Replace("-", "")))
@@ -1112,6 +1119,7 @@ namespace ChurchManager.ViewWindow
                 textEdit_Search_Brithday_E.Text = dofmmi.getMonthEndDate_MMdd("-");
             }
 
+            rowPageCurrent = 1;
             mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
         }
 
@@ -1170,6 +1178,7 @@ namespace ChurchManager.ViewWindow
                 textEdit_Search_Brithday_E.Text = dofmwi.getWeekEndDate_MMdd("-");
             }
 
+            rowPageCurrent = 1;
             mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
         }
         #endregion
@@ -1181,6 +1190,7 @@ namespace ChurchManager.ViewWindow
                 bolIsSearchComboChrist = true;
                 return;
             }
+            rowPageCurrent = 1;
             mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
         }
 
@@ -1241,6 +1251,7 @@ namespace ChurchManager.ViewWindow
                 bolIsSearchComboChrist = true;
                 return;
             }
+            rowPageCurrent = 1;
             mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
         }
 
@@ -1279,6 +1290,7 @@ namespace ChurchManager.ViewWindow
                 bolIsSearchComboChrist = true;
                 return;
             }
+            rowPageCurrent = 1;
             mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
         }
 
@@ -1289,6 +1301,7 @@ namespace ChurchManager.ViewWindow
                 bolIsSearchComboChrist = true;
                 return;
             }
+            rowPageCurrent = 1;
             mUsr_Select_Christian(ChristMemberFilter.DetailFilter);
         }
 
