@@ -402,6 +402,9 @@ namespace ChurchManager.ViewWindow
                         // Finds the lookup row whose CD_SEQ matches the chosen value. The row
                         // supplies both the stored key and the display text, so FI_ACCOUNT and
                         // EXT_FI_ACCOUNT_FULL_TEXT stay in step.
+                        obj3 = this.drCurrentImport["FI_ACCOUNT"];
+                        obj4 = this.drCurrentImport["FI_ACCOUNT_SUB_NAME"];
+                        obj5 = this.drCurrentImport["FI_ACCOUNT_DSUB_NAME"];
                         DataRow row = null;
                         foreach (DataRowView view in this.dvCode_Account_LookUp)
                         {
@@ -437,7 +440,7 @@ namespace ChurchManager.ViewWindow
                         {
                             if (str2 == "gridColumn_ACCOUNT")
                             {
-                                this.drCurrentImport["FI_ACCOUNT_NAME"] = obj3;
+                                this.drCurrentImport["FI_ACCOUNT"] = obj3;
                                 this.drCurrentImport["FI_ACCOUNT_SUB_NAME"] = obj4;
                                 this.drCurrentImport["FI_ACCOUNT_DSUB_NAME"] = obj5;
                                 this.drCurrentImport["EXT_FI_ACCOUNT_FULL_TEXT"] = e.OldValue;
