@@ -286,9 +286,9 @@ namespace ChurchManager.ViewWindow
         /// </summary>
         private void mUser_Import_InputPin_Init()
         {
-            // Only the field of the hidden giver mode is cleared. The visible one keeps its value
+            // Only the field of the visible giver mode is cleared. The hidden one keeps its value
             // until the next insert overwrites it.
-            if (stackPanel_IsChrist.Visibility == Visibility.Visible)
+            if (stackPanel_IsChrist.Visibility != Visibility.Visible)
             {
                 textEdit_FI_NoChrist.Text = "";
             }
@@ -739,7 +739,7 @@ namespace ChurchManager.ViewWindow
 
             DevExpress.Xpf.Grid.ColumnBase column = vw.GetColumnByMouseEventArgs(e);
 
-            if (column != null && column.Name == "gridColumn_FI_GRID_CHECKED")
+            if (column != null && column.Name == "gridColumn_FI_GRID_CHECKED" && drCurrentImport != null)
             {
                 if (drCurrentImport["FI_GRID_CHECKED"] == null || drCurrentImport["FI_GRID_CHECKED"] == DBNull.Value || String.IsNullOrWhiteSpace(drCurrentImport["FI_GRID_CHECKED"].ToString()))
                 {
