@@ -644,7 +644,7 @@ namespace ChurchManager.ViewWindow
                             // skips the save.
                             foreach (DataRowView drv in dvCode_Account_LookUp)
                             {
-                                if (drv["CD_SEQ"] != null && drv["CD_SEQ"] != DBNull.Value && !string.IsNullOrWhiteSpace(drv["CD_SEQ"].ToString()) && e.Value.ToString() == drv["CD_SEQ"].ToString())
+                                if (drv["CD_SEQ"] != null && drv["CD_SEQ"] != DBNull.Value && !string.IsNullOrWhiteSpace(drv["CD_SEQ"].ToString()) && Convert.ToString(e.Value) == drv["CD_SEQ"].ToString())
                                 {
                                     drA001 = drv.Row;
                                     break;
