@@ -167,9 +167,9 @@ namespace ChurchManager.ViewWindow
 
                 foreach (DataRowView rv in dt2DChart.DefaultView)
                 {
-                    // These checks are joined with ||, so each row is parsed. An empty or DBNull
-                    // value makes decimal.Parse throw, and the catch shows the error.
-                    if (rv["TOT_AMOUNT_SUM"] != null || rv["TOT_AMOUNT_SUM"] != DBNull.Value ||
+                    // These checks are joined with &&, so rows with an empty or DBNull sum are
+                    // skipped and only filled values are parsed.
+                    if (rv["TOT_AMOUNT_SUM"] != null && rv["TOT_AMOUNT_SUM"] != DBNull.Value &&
                         !string.IsNullOrWhiteSpace(rv["TOT_AMOUNT_SUM"].ToString()))
                     {
                         ck += decimal.Parse(rv["TOT_AMOUNT_SUM"].ToString());
@@ -565,7 +565,7 @@ namespace ChurchManager.ViewWindow
                 switch (e.Column.Name)
                 {
                     case "grdColumn_OUT_DATE":
-                        drCurrentExpense["FO_OUT_COUNT"] = e.OldValue;
+                        drCurrentExpense["FO_OUT_DATE"] = e.OldValue;
                         break;
 
                     case "gridColumn_ACCOUNT":
@@ -603,7 +603,7 @@ namespace ChurchManager.ViewWindow
             int TV_rowIndex = tableColumnHeader.GetRowHandleByMouseEventArgs(e);
             ColumnBase q1 = tableColumnHeader.GetColumnByMouseEventArgs(e);
 
-            if (q1 != null && q1.Name == "grdColumn_Checked")
+            if (q1 != null && q1.Name == "grdColumn_Checked" && TV_rowIndex != DevExpress.Xpf.Grid.DataControlBase.InvalidRowHandle && drCurrentExpense != null)
             {
                 if (drCurrentExpense["FO_GRID_CHECKED"] != null && drCurrentExpense["FO_GRID_CHECKED"] != DBNull.Value && !string.IsNullOrWhiteSpace(drCurrentExpense["FO_GRID_CHECKED"].ToString()))
                 {
