@@ -480,14 +480,15 @@ namespace ChurchManager.ViewWindow
                 switch (e.Column.Name)
                 {
                     case "grdColumn_OUT_DATE":
-                        this.drCurrentExpense["FO_OUT_COUNT"] = e.OldValue;
+                        this.drCurrentExpense["FO_OUT_DATE"] = e.OldValue;
                         break;
 
                     case "gridColumn_ACCOUNT":
-                        this.drCurrentExpense["FI_ACCOUNT_NAME"] = temp_ACCOUNT_NAME;
-                        this.drCurrentExpense["FI_ACCOUNT_SUB_NAME"] = temp_ACCOUNT_SUB_NAME;
-                        this.drCurrentExpense["FI_ACCOUNT_DSUB_NAME"] = temp_ACCOUNT_DSUB_NAME;
-                        this.drCurrentExpense["EXT_FI_ACCOUNT_FULL_TEXT"] = e.OldValue;
+                        if (temp_ACCOUNT_NAME != null)
+                        {
+                            this.drCurrentExpense["FO_ACCOUNT"] = temp_ACCOUNT_NAME;
+                        }
+                        this.drCurrentExpense["EXT_FO_ACCOUNT_FULL_TEXT"] = e.OldValue;
                         break;
 
                     case "grdColumn_ORG":
@@ -516,7 +517,7 @@ namespace ChurchManager.ViewWindow
             // The check column does not allow editing, so clicks are toggled here. The click acts
             // on the focused row in drCurrentExpense. An empty or null value becomes false instead
             // of flipping.
-            if (column != null && column.Name == "grdColumn_Checked")
+            if (column != null && column.Name == "grdColumn_Checked" && this.drCurrentExpense != null)
             {
                 if (this.drCurrentExpense["FO_GRID_CHECKED"] != null &&
                     this.drCurrentExpense["FO_GRID_CHECKED"] != DBNull.Value &&
