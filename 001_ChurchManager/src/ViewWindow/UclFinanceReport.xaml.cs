@@ -58,7 +58,7 @@ namespace ChurchManager.ViewWindow {
 			ChurchManager.Library.DayOfMoveWeekInfo _DaysOfMoveToWeekInfo;
 			// The default range is the week that contains today.
 			App.appDateTimeNowInit = DateTime.Now;
-			_DaysOfMoveToWeekInfo = new ChurchManager.Library.DayOfMoveWeekInfo(App.appDateTimeNowInit.ToString("yyyyMMdd"), 1, true);
+			_DaysOfMoveToWeekInfo = new ChurchManager.Library.DayOfMoveWeekInfo(App.appDateTimeNowInit.ToString("yyyyMMdd"), 0, true);
 
 			// 이번주일자 초기화
 			dateEdit_Search_Start_IN_DATE.EditValue = _DaysOfMoveToWeekInfo.getWeekStartDate("-");
@@ -325,6 +325,7 @@ namespace ChurchManager.ViewWindow {
 			
 			// Display SaveFileDialog by calling ShowDialog method
 			bool? result = dlg.ShowDialog();
+			if (result != true) return;
 	
 			// Get the selected file name
 			string _Path = "C:\\report00";  // Default file name
