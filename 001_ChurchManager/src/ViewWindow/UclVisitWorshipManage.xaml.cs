@@ -109,8 +109,8 @@ namespace ChurchManager.ViewWindow
         /// </summary>
         private void mUser_Collection_Init()
         {
-            // Any failure is rethrown with a message prefix, so it reaches the caller of
-            // fUserInitControl instead of being shown here.
+            // Any failure is shown here in a message box with a prefix and does not escape to
+            // the caller of fUserInitControl.
             try
             {
                 /// 단일 Table에 쉬프트된 정보가 있으니 클리어하고 다시 사용해야함.
@@ -124,8 +124,8 @@ namespace ChurchManager.ViewWindow
             }
             catch (Exception ex)
             {
-                // ex.Message is kept; the original stack trace is not.
-                throw new Exception("코드 초기화에 실패하였습니다. 다시 시도하여 주세요 \n" + ex.Message);
+                // ex.Message is shown; the original stack trace is not.
+                MessageBox.Show("코드 초기화에 실패하였습니다. 다시 시도하여 주세요 \n" + ex.Message, "[ERROR]", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
