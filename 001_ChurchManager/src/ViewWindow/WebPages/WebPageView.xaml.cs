@@ -62,7 +62,7 @@ namespace ChurchManager.ViewWindow.WebPages
             if (log == false)
             {
                 System.Windows.Forms.HtmlDocument doc = (System.Windows.Forms.HtmlDocument)wpost.Document;
-                System.Windows.Forms.HtmlElementCollection flogin = doc.GetElementsByTagName("flogin");
+                System.Windows.Forms.HtmlElementCollection flogin = doc.GetElementsByTagName("form").GetElementsByName("flogin");
                 System.Windows.Forms.HtmlElement login_id = doc.GetElementById("login_id");
                 System.Windows.Forms.HtmlElement login_pw = doc.GetElementById("login_pw");
                 System.Windows.Forms.HtmlElement login_auto_login = doc.GetElementById("login_auto_login");
