@@ -104,7 +104,11 @@ namespace ChurchManager.ViewWindow.WinLite
             }
             finally
             {
-                if (_serve._proxy.State != System.ServiceModel.CommunicationState.Closed)
+                if (_serve._proxy.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    _serve._proxy.Abort();
+                }
+                else if (_serve._proxy.State != System.ServiceModel.CommunicationState.Closed)
                 {
                     _serve._proxy.Close();
                 }
@@ -205,7 +209,11 @@ namespace ChurchManager.ViewWindow.WinLite
             }
             finally
             {
-                if (_serve._proxy.State != System.ServiceModel.CommunicationState.Closed)
+                if (_serve._proxy.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    _serve._proxy.Abort();
+                }
+                else if (_serve._proxy.State != System.ServiceModel.CommunicationState.Closed)
                 {
                     _serve._proxy.Close();
                 }
