@@ -161,7 +161,14 @@ namespace ChurchManager.ViewWindow.WinLite
 
         private void button_HomepageMody_Click(object sender, RoutedEventArgs e)
         {
-            fn_homepageMody_Process();
+            try
+            {
+                fn_homepageMody_Process();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("수정에 실패하였습니다.\n아래 내용을 확인하여 주세요.\n\n" + ex.Message, "[ERROR]", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         private void fn_homepageMody_Process()
@@ -207,8 +214,8 @@ namespace ChurchManager.ViewWindow.WinLite
             try
             {
                 proxy.mInit_Proxy();
-                // The channel is opened only if it is not already open. The finally block closes
-                // it unless it is already closed.
+                // The channel is opened only if it is not already open. The finally block aborts
+                // it if faulted and otherwise closes it unless it is already closed.
                 if (proxy._proxy.State != System.ServiceModel.CommunicationState.Opened)
                 {
                     proxy._proxy.Open();
@@ -226,7 +233,11 @@ namespace ChurchManager.ViewWindow.WinLite
             }
             finally
             {
-                if (proxy._proxy.State != System.ServiceModel.CommunicationState.Closed)
+                if (proxy._proxy.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    proxy._proxy.Abort();
+                }
+                else if (proxy._proxy.State != System.ServiceModel.CommunicationState.Closed)
                 {
                     proxy._proxy.Close();
                 }
@@ -407,7 +418,11 @@ namespace ChurchManager.ViewWindow.WinLite
             }
             finally
             {
-                if (proxy._proxy.State != System.ServiceModel.CommunicationState.Closed)
+                if (proxy._proxy.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    proxy._proxy.Abort();
+                }
+                else if (proxy._proxy.State != System.ServiceModel.CommunicationState.Closed)
                 {
                     proxy._proxy.Close();
                 }
