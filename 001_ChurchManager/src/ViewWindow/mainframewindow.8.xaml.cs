@@ -88,7 +88,11 @@ namespace ChurchManager.ViewWindow
             }
             finally
             {
-                if (_svrhandler._proxy.State != System.ServiceModel.CommunicationState.Closed)
+                if (_svrhandler._proxy.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    _svrhandler._proxy.Abort();
+                }
+                else if (_svrhandler._proxy.State != System.ServiceModel.CommunicationState.Closed)
                 {
                     _svrhandler._proxy.Close();
                 }
@@ -168,7 +172,11 @@ namespace ChurchManager.ViewWindow
             }
             finally
             {
-                if (_svrhandler._proxy.State != System.ServiceModel.CommunicationState.Closed)
+                if (_svrhandler._proxy.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    _svrhandler._proxy.Abort();
+                }
+                else if (_svrhandler._proxy.State != System.ServiceModel.CommunicationState.Closed)
                 {
                     _svrhandler._proxy.Close();
                 }
@@ -225,7 +233,13 @@ namespace ChurchManager.ViewWindow
             }
             catch(Exception ex)
             {
-                System.IO.File.AppendAllText("c:\\branovan-error.txt", "\n \n 버전정보 저장 오류: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
+                try
+                {
+                    System.IO.File.AppendAllText("c:\\branovan-error.txt", "\n \n 버전정보 저장 오류: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
+                }
+                catch (Exception)
+                {
+                }
                 return false;
             }
 
