@@ -792,7 +792,7 @@ namespace ChurchManager.ViewWindow
             openPopup.search_date_s = dateEdit_Search_Start_IN_DATE.DateTime;
             openPopup.search_date_e = dateEdit_Search_END_IN_DATE.DateTime;
 
-            if (comboBoxEdit_Search_WORSHIP.SelectedIndex > 1)
+            if (comboBoxEdit_Search_WORSHIP.SelectedIndex > 0)
             {
                 openPopup.search_class_code = comboBoxEdit_Search_WORSHIP.EditValue.ToString();
             }
