@@ -1499,7 +1499,7 @@ namespace ChurchManager.ViewWindow
 
 
             int nSeq = int.Parse(tmpDrViewSelect["CD_SEQ"].ToString());
-            int nDepth = int.Parse(tmpDrViewSelect["CD_TREE_DEPTH"].ToString());
+            int nDepth = string.IsNullOrWhiteSpace(tmpDrViewSelect["CD_TREE_DEPTH"].ToString()) ? 1 : int.Parse(tmpDrViewSelect["CD_TREE_DEPTH"].ToString());
 
 
             // This looks for children of the row in the whole table, not only the current view.
