@@ -4,7 +4,7 @@ namespace ChurchWebServiceOldLibary
 {
     class Program
     {
-        void Main(string[] args)
+        static void Main(string[] args)
         {
             System.Console.WriteLine("---Start---");
 
@@ -30,9 +30,16 @@ namespace ChurchWebServiceOldLibary
             }
             finally
             {
-                // Close runs even when Open threw; on a faulted channel Close can itself throw,
-                // and nothing here catches that.
-                _auth.Close();
+                // Close runs even when Open threw; a faulted channel is aborted instead,
+                // since Close can itself throw on it.
+                if (_auth.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    _auth.Abort();
+                }
+                else
+                {
+                    _auth.Close();
+                }
             }
 
 
