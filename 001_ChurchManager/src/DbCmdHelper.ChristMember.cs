@@ -1129,8 +1129,14 @@ namespace ChurchManager
                         oCon.Close();
                     }
                     
-                    File.AppendAllText(@"c:\branovan-error.txt", "\n\n Command Error::" + DateTime.Now.ToShortDateString() + "\n" + err.Message.ToString());
-                    File.AppendAllText(@"c:\branovan-error.txt", "\n\n Command Error::\n" + command.CommandText.ToString());
+                    try
+                    {
+                        File.AppendAllText(@"c:\branovan-error.txt", "\n\n Command Error::" + DateTime.Now.ToShortDateString() + "\n" + err.Message.ToString());
+                        File.AppendAllText(@"c:\branovan-error.txt", "\n\n Command Error::\n" + command.CommandText.ToString());
+                    }
+                    catch (Exception)
+                    {
+                    }
 
                     throw new Exception(err.Message, err);
                 }
