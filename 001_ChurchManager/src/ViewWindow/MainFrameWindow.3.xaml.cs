@@ -720,6 +720,10 @@ namespace ChurchManager.ViewWindow
                     strPaneSearch = "panel0019";
                     cItems = this.DockContainerSetup.GetItems();
                     break;
+                case OpenLayoutContent.OpenSetupManager:
+                    strPaneSearch = "panel0023";
+                    cItems = this.DockContainerSetup.GetItems();
+                    break;
                 case OpenLayoutContent.OpenSystemUserManager:
                     strPaneSearch = "panel0020";
                     cItems = this.DockContainerChristian.GetItems();
@@ -759,7 +763,7 @@ namespace ChurchManager.ViewWindow
                         {
                             // The close request goes through the DockController of the container
                             // whose items were searched.
-                            ((arg == OpenLayoutContent.OpenSetup || arg == OpenLayoutContent.OpenMainHome) ? this.DockContainerSetup : this.DockContainerChristian).DockController.Close(cItems[qq]);
+                            ((arg == OpenLayoutContent.OpenSetup || arg == OpenLayoutContent.OpenSetupManager || arg == OpenLayoutContent.OpenMainHome) ? this.DockContainerSetup : this.DockContainerChristian).DockController.Close(cItems[qq]);
                         }
                     }
                 }

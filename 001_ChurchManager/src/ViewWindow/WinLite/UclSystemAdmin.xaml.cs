@@ -278,7 +278,7 @@ namespace ChurchManager.ViewWindow.WinLite
 
         private void button_Default_Close_Click(object sender, RoutedEventArgs e)
         {
-            CommUtility.fCloseDxPage(OpenLayoutContent.OpenFinanceReport);
+            CommUtility.fCloseDxPage(OpenLayoutContent.OpenSetupManager);
         }
 
         private void button_Default_Reflash_Click(object sender, RoutedEventArgs e)
