@@ -98,7 +98,11 @@ namespace ChurchManager.ViewWindow.WinLite
             {
                 // Runs on every exit path, including the early returns above, so each check leaves
                 // the proxy closed; the next call reopens it through mInit_Proxy and Open.
-                if (wcf_cms_M8._proxy.State != CommunicationState.Closed)
+                if (wcf_cms_M8._proxy.State == CommunicationState.Faulted)
+                {
+                    wcf_cms_M8._proxy.Abort();
+                }
+                else if (wcf_cms_M8._proxy.State != CommunicationState.Closed)
                 {
                     wcf_cms_M8._proxy.Close();
                 }
@@ -180,7 +184,11 @@ namespace ChurchManager.ViewWindow.WinLite
             }
             finally
             {
-                if (wcf_cms_M8._proxy.State != CommunicationState.Closed)
+                if (wcf_cms_M8._proxy.State == CommunicationState.Faulted)
+                {
+                    wcf_cms_M8._proxy.Abort();
+                }
+                else if (wcf_cms_M8._proxy.State != CommunicationState.Closed)
                 {
                     wcf_cms_M8._proxy.Close();
                 }
