@@ -419,7 +419,7 @@ namespace ChurchManager
             }
         }
 
-        public static void fClose_mSystem_DbConnect(FbConnection argFbCon, DataServerType argSqlDbType)
+        public static void fOpen_mSystem_DbConnect(FbConnection argFbCon, DataServerType argSqlDbType)
         {
             try
             {

@@ -188,7 +188,7 @@ from fi_summary fi
             {
                 // BeginTransaction on the next line needs an open connection, so this call has to
                 // leave it open.
-                CommUtility.fClose_mSystem_DbConnect(firebirdSQL, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(firebirdSQL, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbTrans = firebirdSQL.BeginTransaction();
                 fbCmd.Transaction = fbTrans;
@@ -462,7 +462,7 @@ from fo_summary fo
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(firebirdSQL, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(firebirdSQL, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbTrans = firebirdSQL.BeginTransaction();
                 fbCmd.Transaction = fbTrans;

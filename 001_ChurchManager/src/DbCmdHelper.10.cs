@@ -175,7 +175,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(lc_Conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(lc_Conn, dbConDataHelper.databaseServerType);
                 FbTransaction lc_tran = lc_Conn.BeginTransaction();
                 lc_Cmd.Transaction = lc_tran;
 

@@ -193,7 +193,7 @@ namespace ChurchManager
             {
                 // The connection state is prepared by the shared helper before BeginTransaction,
                 // since a transaction needs an open connection.
-                CommUtility.fClose_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
 
                 System.Data.Common.DbTransaction dbTran = dbCon.BeginTransaction();
                 dbCmd.Transaction = (FbTransaction)dbTran;
@@ -537,7 +537,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
 
                 System.Data.Common.DbTransaction dbTran = dbCon.BeginTransaction();
                 dbCmd.Transaction = (FbTransaction)dbTran;

@@ -659,7 +659,7 @@ namespace ChurchManager
             {
                 // This call must stay ahead of BeginTransaction, because the connection has to be
                 // open when the transaction starts.
-                CommUtility.fClose_mSystem_DbConnect(
+                CommUtility.fOpen_mSystem_DbConnect(
                     conSql,
                     dbConDataHelper.databaseServerType);
 
@@ -765,7 +765,7 @@ namespace ChurchManager
             {
                 // As in the update, this runs before BeginTransaction, which needs an open
                 // connection.
-                CommUtility.fClose_mSystem_DbConnect(
+                CommUtility.fOpen_mSystem_DbConnect(
                         conSql,
                         dbConDataHelper.databaseServerType);
 

@@ -268,7 +268,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd.Transaction = tran;
                 try
@@ -526,7 +526,7 @@ namespace ChurchManager
             }
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd.Transaction = tran;
                 try
@@ -640,7 +640,7 @@ namespace ChurchManager
             }
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd.Transaction = tran;
                 try

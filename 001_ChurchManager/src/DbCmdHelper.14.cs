@@ -481,7 +481,7 @@ namespace ChurchManager
             }
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(artFbConnect, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(artFbConnect, dbConDataHelper.databaseServerType);
                 FirebirdSql.Data.FirebirdClient.FbTransaction transAction = artFbConnect.BeginTransaction();
                 vSqlDataAdapterSelect.Transaction = transAction;
 

@@ -119,7 +119,7 @@ namespace ChurchManager
                 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dConnect, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dConnect, dbConDataHelper.databaseServerType);
                 var dTran = dConnect.BeginTransaction();
                 dCommand.Transaction = dTran;
 
@@ -220,7 +220,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dConnect, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dConnect, dbConDataHelper.databaseServerType);
                 var dTran = dConnect.BeginTransaction();
                 dCommand.Transaction = dTran; 
                 try
@@ -282,7 +282,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dConnect, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dConnect, dbConDataHelper.databaseServerType);
                 var dTran = dConnect.BeginTransaction();
                 cCommand.Transaction = dTran;
 
@@ -450,7 +450,7 @@ from fi_sum fi
             cCommand.CommandText = sBuilder.ToString();
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dConnect, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dConnect, dbConDataHelper.databaseServerType);
                 var dTran = dConnect.BeginTransaction();
                 cCommand.Transaction = dTran;
                 try

@@ -96,7 +96,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
             try
             {
                 dbCmd.CommandText = sbSql1.ToString();
-                CommUtility.fClose_mSystem_DbConnect(dbCon, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbCon, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction dbTrans = dbCon.BeginTransaction();
                 dbCmd.Transaction = dbTrans;
@@ -231,7 +231,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dbCon, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbCon, this.dbConDataHelper.databaseServerType);
                 FbTransaction dbTrans = dbCon.BeginTransaction();
                 dbCmd.Transaction = dbTrans;
                 try
@@ -434,7 +434,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dbCon, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbCon, this.dbConDataHelper.databaseServerType);
                 FbTransaction dbTrans = dbCon.BeginTransaction();
                 dbCmd.Transaction = dbTrans;
                 try
@@ -613,7 +613,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dbCon, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbCon, this.dbConDataHelper.databaseServerType);
                 FbTransaction dbTrans = dbCon.BeginTransaction();
                 dbCmd.Transaction = dbTrans;
                 try
@@ -789,7 +789,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_import_type = 733 ");
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dbCon, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbCon, this.dbConDataHelper.databaseServerType);
                 FbTransaction dbTrans = dbCon.BeginTransaction();
                 dbCmd.Transaction = dbTrans;
                 try

@@ -119,7 +119,7 @@ namespace ChurchManager
             {
                 // FbConnection.BeginTransaction needs an open connection, so this call must stay
                 // ahead of it.
-                CommUtility.fClose_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);
                 FbTransaction sqlTran = sqlConn.BeginTransaction();
                 sqlComm.Transaction = sqlTran;
                 try
@@ -209,7 +209,7 @@ from christ_code ccm
             sqlComm.CommandText += " order by  cca.cd_sort_no, ccb.cd_sort_no, ccc.cd_sort_no";
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);
                 FbTransaction sqlTran = sqlConn.BeginTransaction();
                 sqlComm.Transaction = sqlTran;
                 try
@@ -362,7 +362,7 @@ from christ_code ccm
             sqlComm.CommandText = sqlCmd.ToString();
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);
                 FbTransaction sqlTran = sqlConn.BeginTransaction();
                 sqlComm.Transaction = sqlTran;
                 try
@@ -624,7 +624,7 @@ from christ_code ccm
             }
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);
                 FbTransaction sqlTran = sqlConn.BeginTransaction();
                 sqlComm.Transaction = sqlTran;
                 try

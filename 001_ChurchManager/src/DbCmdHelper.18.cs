@@ -89,7 +89,7 @@ namespace ChurchManager
 
             try //--------------------------------------------------------------
             {
-                CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
 
                 FirebirdSql.Data.FirebirdClient.FbTransaction argTransaction = conn.BeginTransaction();
                 mFirebirdSqlCommand.Transaction = argTransaction;
@@ -295,7 +295,7 @@ namespace ChurchManager
             try //--------------------------------------------------------------
             {
 
-                CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
 
 
 
@@ -484,7 +484,7 @@ namespace ChurchManager
             try //--------------------------------------------------------------
             {
 
-                CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
 
 
 
@@ -566,7 +566,7 @@ namespace ChurchManager
             try
             {
 
-                CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
 
                 FirebirdSql.Data.FirebirdClient.FbTransaction argTransaction = conn.BeginTransaction();
                 mFirebirdSqlCommand.Transaction = argTransaction;

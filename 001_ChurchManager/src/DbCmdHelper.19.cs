@@ -135,7 +135,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
                 // The update runs in its own transaction, so a failure leaves the row exactly as
                 // it was.
                 FbTransaction _trUpdate = _fbConn.BeginTransaction();
@@ -212,7 +212,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
                 FbTransaction _trDelete = _fbConn.BeginTransaction();
                 _fbCmd.Transaction = _trDelete;
 
@@ -296,7 +296,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
                 FbTransaction _fbTrans = _fbConn.BeginTransaction();
                 // 커맨드에 트랜잭션을 할당한다.
                 for (int z = 0; z < _dbCmdList.Count; z++)
@@ -484,7 +484,7 @@ namespace ChurchManager
             }
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
                 FbTransaction _fbTrans = _fbConn.BeginTransaction();
                 _fbCmd.Transaction = _fbTrans;
 
@@ -678,7 +678,7 @@ namespace ChurchManager
             if (!CommUtility.fDataDbNullToEmpty(argRow["OMP_VALUE"])) { _fbCmd.Parameters.AddWithValue("@OMP_VALUE", argRow["OMP_VALUE"].ToString()); }
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
                 FbTransaction _fbTrans = _fbConn.BeginTransaction();
                 _fbCmd.Transaction = _fbTrans;
                 try
@@ -797,7 +797,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
                 FbTransaction _fbTrans = _fbConn.BeginTransaction();
                 _fbCmd.Transaction = _fbTrans;
 
@@ -879,7 +879,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(_fbConn, dbConDataHelper.databaseServerType);
                 FbTransaction _fbTrans = _fbConn.BeginTransaction();
                 _fbCmd.Transaction = _fbTrans;
 

@@ -223,7 +223,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
 
                 FbTransaction tranSactionHelper = sqlConnectionHelper.BeginTransaction();
                 sqlCommend.Transaction = tranSactionHelper;
@@ -388,7 +388,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
 
                 FbTransaction tranSactionHelper = sqlConnectionHelper.BeginTransaction();
                 sqlCommend.Transaction = tranSactionHelper;
@@ -465,7 +465,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
 
                 FbTransaction tranSactionHelper = sqlConnectionHelper.BeginTransaction();
                 sqlCommend.Transaction = tranSactionHelper;
@@ -564,7 +564,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
 
                 FbTransaction tranSactionHelper = sqlConnectionHelper.BeginTransaction();
                 sqlCommend.Transaction = tranSactionHelper;
@@ -633,7 +633,7 @@ namespace ChurchManager
 
 			try
 			{
-				CommUtility.fClose_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
+				CommUtility.fOpen_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
 
 				FbTransaction tranSactionHelper = sqlConnectionHelper.BeginTransaction();
 				sqlCommend.Transaction = tranSactionHelper;
@@ -711,7 +711,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
 
                 FbTransaction tranSactionHelper = sqlConnectionHelper.BeginTransaction();
                 sqlCommend.Transaction = tranSactionHelper;
@@ -773,7 +773,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConnectionHelper, dbConDataHelper.databaseServerType);
 
                 FbTransaction tranSactionHelper = sqlConnectionHelper.BeginTransaction();
                 sqlCommend.Transaction = tranSactionHelper;

@@ -113,7 +113,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbConn, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbTransaction = fbConn.BeginTransaction();
                 fbCommUUID.Transaction = fbTransaction;
@@ -253,7 +253,7 @@ namespace ChurchManager
             {
                 DateTime dtNow = System.DateTime.Now;
 
-                CommUtility.fClose_mSystem_DbConnect(fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbConn, dbConDataHelper.databaseServerType);
                 
                 FbTransaction fbTransaction = fbConn.BeginTransaction();
                 fbCommSel.Transaction = fbTransaction;
@@ -415,7 +415,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbConn, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbTransaction = fbConn.BeginTransaction();
                 fbCommDel.Transaction = fbTransaction;
@@ -574,7 +574,7 @@ where fi.fi_used=1 and fi.fi_deelted=0 and fi.fi_import_type=733
             // down are rethrown with their own message.
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbConn, dbConDataHelper.databaseServerType);
             }
             catch (System.Exception excep)
             {
@@ -732,7 +732,7 @@ order by acc.cd_sort_no ";
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(fbConn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbConn, dbConDataHelper.databaseServerType);
             }
             catch (System.Exception excep)
             {

@@ -193,7 +193,7 @@ namespace ChurchManager {
             scmd.Parameters.Add("@year", FbDbType.VarChar).Value = yearBudget;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(sconn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sconn, dbConDataHelper.databaseServerType);
                 FbTransaction strans = sconn.BeginTransaction();
                 scmd.Transaction = strans;
 
@@ -410,7 +410,7 @@ namespace ChurchManager {
             scmd.Parameters.Add("@year", FbDbType.VarChar).Value = yearBudget;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(sconn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sconn, dbConDataHelper.databaseServerType);
                 FbTransaction strans = sconn.BeginTransaction();
                 scmd.Transaction = strans;
 
@@ -490,7 +490,7 @@ namespace ChurchManager {
             scmd.CommandText = sbCmd.ToString();
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(sconn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sconn, dbConDataHelper.databaseServerType);
                 FbTransaction strans = sconn.BeginTransaction();
                 scmd.Transaction = strans;
 

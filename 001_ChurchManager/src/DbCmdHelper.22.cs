@@ -55,7 +55,7 @@ namespace ChurchManager
             try
             {
                 // 해당 Connection이 Close 이면 Open 한다.
-                CommUtility.fClose_mSystem_DbConnect(sq_Conn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sq_Conn, this.dbConDataHelper.databaseServerType);
 
                 // Transaction 시작.
                 FbTransaction tran = sq_Conn.BeginTransaction();
@@ -314,7 +314,7 @@ namespace ChurchManager
             try
             {
                 // 해당 Connection이 Close 이면 Open 한다.
-                CommUtility.fClose_mSystem_DbConnect(sq_Conn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sq_Conn, this.dbConDataHelper.databaseServerType);
 
                 // Transaction 시작.
                 FbTransaction tran = sq_Conn.BeginTransaction();
@@ -576,7 +576,7 @@ namespace ChurchManager
             try
             {
                 // 해당 Connection이 Close 이면 Open 한다.
-                CommUtility.fClose_mSystem_DbConnect(sq_Conn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sq_Conn, this.dbConDataHelper.databaseServerType);
 
                 // Transaction 시작.
                 FbTransaction tran = sq_Conn.BeginTransaction();
@@ -709,7 +709,7 @@ from (
             try
             {
                 // 해당 Connection이 Close 이면 Open 한다.
-                CommUtility.fClose_mSystem_DbConnect(sq_Conn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sq_Conn, this.dbConDataHelper.databaseServerType);
 
                 // Transaction 시작.
                 FbTransaction tran = sq_Conn.BeginTransaction();

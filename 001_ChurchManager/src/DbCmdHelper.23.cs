@@ -68,7 +68,7 @@ order by cca.cd_sort_no
                         
                         // BeginTransaction on the next line needs an open connection, so this call
                         // has to leave sqlConn open.
-                        CommUtility.fClose_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
+                        CommUtility.fOpen_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
 
                         
                         
@@ -199,7 +199,7 @@ order by cca.cd_sort_no
                     try
                     {
 
-                        CommUtility.fClose_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
+                        CommUtility.fOpen_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
 
 
 
@@ -372,7 +372,7 @@ order by cca.cd_sort_no
                     try
                     {
                         
-                        CommUtility.fClose_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
+                        CommUtility.fOpen_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
                         FbTransaction sTran = sqlConn.BeginTransaction();
                         {
                             sqlCmd.Transaction = sTran;
@@ -535,7 +535,7 @@ order by cca.cd_sort_no
                     try
                     {
                         
-                        CommUtility.fClose_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
+                        CommUtility.fOpen_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
 
                         FbTransaction sTran = sqlConn.BeginTransaction();
                         {
@@ -707,7 +707,7 @@ where a.cd_deleted = 0 and (a.cd_tree_depth is null or a.cd_tree_depth = 1) ");
                     #region [ 문서정보 저장 ]
                     try
                     {                        
-                        CommUtility.fClose_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
+                        CommUtility.fOpen_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
 
                         FbTransaction sTran = sqlConn.BeginTransaction();
                         {
@@ -854,7 +854,7 @@ where a.cd_deleted = 0 and (a.cd_tree_depth is null or a.cd_tree_depth = 1) ");
                     #region [ 문서정보 저장 ]
                     try
                     {                        
-                        CommUtility.fClose_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
+                        CommUtility.fOpen_mSystem_DbConnect(sqlConn, dbConDataHelper.databaseServerType);
 
                         FbTransaction sTran = sqlConn.BeginTransaction();
                         {

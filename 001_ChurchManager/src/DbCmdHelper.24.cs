@@ -89,7 +89,7 @@ namespace ChurchManager
             {
                 // The connection is handed to the shared helper before a transaction starts; the
                 // transaction below needs an open connection, and that helper must leave it open.
-                CommUtility.fClose_mSystem_DbConnect(fbConn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbConn, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction txn = fbConn.BeginTransaction();
                 cmd.Transaction = txn;
@@ -262,7 +262,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(fbConn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbConn, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction txn = fbConn.BeginTransaction();
                 cmd.Transaction = txn;
@@ -399,7 +399,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(fbConn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbConn, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction txn = fbConn.BeginTransaction();
                 cmd.Transaction = txn;
@@ -547,7 +547,7 @@ order by a.cd_sort_no ");
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(fbConn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbConn, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction txn = fbConn.BeginTransaction();
                 cmd.Transaction = txn;
@@ -701,7 +701,7 @@ order by a.cd_sort_no ");
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(fbConn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbConn, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction txn = fbConn.BeginTransaction();
                 cmd.Transaction = txn;

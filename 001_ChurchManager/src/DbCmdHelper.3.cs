@@ -28,7 +28,7 @@ namespace ChurchManager {
             try {
                 // BeginTransaction needs an open connection and nothing else in this method opens
                 // con, so this call has to come first.
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd.Transaction = tran;
                 try {
@@ -96,7 +96,7 @@ namespace ChurchManager {
 
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd.Transaction = tran;
                 try {
@@ -220,7 +220,7 @@ namespace ChurchManager {
             cmdUpdate.CommandText = string.Format("alter user sysdba password '{0}'", argPassword.Replace("'", "''"));
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(sqlConnection, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConnection, dbConDataHelper.databaseServerType);
 
                 FbTransaction tran = sqlConnection.BeginTransaction();
                 cmdUpdate.Transaction = tran;
@@ -353,7 +353,7 @@ namespace ChurchManager {
             cmdClearADMIN_MEMBER.CommandText = string.Format(" DELETE FROM ADMIN_MEMBER ");
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(sqlConnection, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlConnection, dbConDataHelper.databaseServerType);
                 FbTransaction trans = sqlConnection.BeginTransaction();
                 cmdClearChristMember.Transaction = trans;
                 cmdClearCHRIST_DUTY_HISTORY.Transaction = trans;
@@ -562,7 +562,7 @@ namespace ChurchManager {
             }
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd.Transaction = tran;
                 try {

@@ -38,7 +38,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(connDb, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(connDb, dbConDataHelper.databaseServerType);
 
                 FbTransaction transDb = connDb.BeginTransaction();
                 cmdDb.Transaction = transDb;
@@ -122,7 +122,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(connDb, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(connDb, dbConDataHelper.databaseServerType);
                 FbTransaction transDb = connDb.BeginTransaction();
                 cmdDb.Transaction = transDb;
 
@@ -196,7 +196,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(connDb, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(connDb, dbConDataHelper.databaseServerType);
                 FbTransaction transDb = connDb.BeginTransaction();
                 cmdDb.Transaction = transDb;
 
@@ -286,7 +286,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(connDb, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(connDb, dbConDataHelper.databaseServerType);
 
                 FbTransaction transDb = connDb.BeginTransaction();
                 cmdDb.Transaction = transDb;
@@ -389,7 +389,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(connDb, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(connDb, dbConDataHelper.databaseServerType);
 
                 FbTransaction transDb = connDb.BeginTransaction();
                 cmdDb.Transaction = transDb;

@@ -383,7 +383,7 @@ namespace ChurchManager
 
             try
             {
-                fClose_mSystem_DbConnect(cmdConnection, this.dbConDataHelper.databaseServerType);
+                fOpen_mSystem_DbConnect(cmdConnection, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction dbTransaction = cmdConnection.BeginTransaction();
                 cmdInsert.Transaction = dbTransaction;

@@ -272,7 +272,7 @@ namespace ChurchManager
             {
                 try
                 {
-                    CommUtility.fClose_mSystem_DbConnect(CFirebirdSqlConnection, dbConDataHelper.databaseServerType);
+                    CommUtility.fOpen_mSystem_DbConnect(CFirebirdSqlConnection, dbConDataHelper.databaseServerType);
 
                     FbTransaction myTran = CFirebirdSqlConnection.BeginTransaction();
                     mydbcommand.Transaction = myTran;
@@ -361,7 +361,7 @@ namespace ChurchManager
             {
                 try
                 {
-                    CommUtility.fClose_mSystem_DbConnect(CFirebirdSqlConnection, dbConDataHelper.databaseServerType);
+                    CommUtility.fOpen_mSystem_DbConnect(CFirebirdSqlConnection, dbConDataHelper.databaseServerType);
 
                     FbTransaction myTran = CFirebirdSqlConnection.BeginTransaction();
                     mydbcommand.Transaction = myTran;
@@ -454,7 +454,7 @@ namespace ChurchManager
             {
                 try
                 {
-                    CommUtility.fClose_mSystem_DbConnect(CFirebirdSqlConnection, dbConDataHelper.databaseServerType);
+                    CommUtility.fOpen_mSystem_DbConnect(CFirebirdSqlConnection, dbConDataHelper.databaseServerType);
 
                     FbTransaction myTran = CFirebirdSqlConnection.BeginTransaction();
                     mydbcommand.Transaction = myTran;

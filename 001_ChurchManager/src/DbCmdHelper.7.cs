@@ -139,7 +139,7 @@ namespace ChurchManager
             FbTransaction Tran;
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
                 Tran = conn.BeginTransaction();
 
                 cmd.Transaction = Tran;
@@ -272,7 +272,7 @@ namespace ChurchManager
                 FbTransaction Tran;
                 try
                 {
-                    CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                    CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
                     Tran = conn.BeginTransaction();
 
                     cmd.Transaction = Tran;
@@ -359,7 +359,7 @@ namespace ChurchManager
                 FbTransaction Tran;
                 try
                 {
-                    CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                    CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
                     Tran = conn.BeginTransaction();
 
                     cmd.Transaction = Tran;
@@ -449,7 +449,7 @@ namespace ChurchManager
                 }
                 try
                 {
-                    CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                    CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
                     FbTransaction tran = conn.BeginTransaction(); cmd.Transaction = tran;
                     try
                     {
@@ -549,7 +549,7 @@ namespace ChurchManager
             FbTransaction Tran;
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
                 Tran = conn.BeginTransaction();
 
                 cmd.Transaction = Tran;
@@ -614,7 +614,7 @@ namespace ChurchManager
             FbTransaction Tran;
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
                 Tran = conn.BeginTransaction();
 
                 cmd.Transaction = Tran;
@@ -669,7 +669,7 @@ namespace ChurchManager
             FbTransaction Tran;
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
                 Tran = conn.BeginTransaction();
 
                 cmd.Transaction = Tran;
@@ -778,7 +778,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, dbConDataHelper.databaseServerType);
 
                 // All five counts run on one connection inside one ReadCommitted transaction.
                 FbTransaction tran = conn.BeginTransaction(System.Data.IsolationLevel.ReadCommitted);

@@ -88,7 +88,7 @@ namespace ChurchManager
             try
             {
 
-                CommUtility.fClose_mSystem_DbConnect(mDbConnect, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(mDbConnect, this.dbConDataHelper.databaseServerType);
 
                 // All six commands share one ReadCommitted transaction. The member row and every
                 // record that points to it are therefore changed together or not at all.

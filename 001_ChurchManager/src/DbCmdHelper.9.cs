@@ -76,7 +76,7 @@ namespace ChurchManager
             cmd.CommandText = sSql.ToString();
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -196,7 +196,7 @@ namespace ChurchManager
             cmd.CommandText = sbSql.ToString();
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -269,7 +269,7 @@ WHERE cm.CM_IS_DELETED=0 AND (
             cmd.Parameters.AddWithValue("@korE", argKorE);
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -328,7 +328,7 @@ WHERE cm.CM_IS_DELETED=0 AND (
             cmd.Parameters.AddWithValue("@dateE", argLunaE);
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -416,7 +416,7 @@ where cah.cah_deleted = 0 and (cah.cah_accept_date between @dateS and @dateE  )"
             cmd.Parameters.AddWithValue("@dateE", argLunaE);
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -549,7 +549,7 @@ where cah.cah_deleted = 0 and (cah.cah_accept_date between @dateS and @dateE  )"
             cmd.Parameters.AddWithValue("@cmSeq", argCmSeq);
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -638,7 +638,7 @@ where cah.cah_deleted = 0 and (cah.cah_accept_date between @dateS and @dateE  )"
             cmd.CommandText = sbSql.ToString();
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(cn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(cn, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = cn.BeginTransaction();
                 cmd.Transaction = fbt;

@@ -97,7 +97,7 @@ namespace ChurchManager
             {
                 #region ==== 데이타베이스 연결 및 실행 ====
 
-                CommUtility.fClose_mSystem_DbConnect(queryConnecter, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(queryConnecter, dbConDataHelper.databaseServerType);
                 // The insert runs in its own transaction so that a failure rolls back before the
                 // error is passed on.
                 FirebirdSql.Data.FirebirdClient.FbTransaction dbTrans = queryConnecter.BeginTransaction();
@@ -269,7 +269,7 @@ namespace ChurchManager
             {
                 #region ==== 데이타베이스 연결 및 실행 ====
 
-                CommUtility.fClose_mSystem_DbConnect(queryConnecter, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(queryConnecter, dbConDataHelper.databaseServerType);
                 // The update runs in its own transaction so a failure is rolled back before the
                 // error goes up.
                 FirebirdSql.Data.FirebirdClient.FbTransaction dbTrans = queryConnecter.BeginTransaction();

@@ -68,7 +68,7 @@ namespace ChurchManager
             cmd2.Parameters.AddWithValue("@OMP_SEQ", argDtDown["OMP_SEQ"]);
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dbWork, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbWork, dbConDataHelper.databaseServerType);
                 FbTransaction tran = dbWork.BeginTransaction();
                 cmd1.Transaction = tran;
                 cmd2.Transaction = tran;
@@ -187,7 +187,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(db, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(db, dbConDataHelper.databaseServerType);
                 FbTransaction tran = db.BeginTransaction();
                 cmd.Transaction = tran;
 
@@ -578,7 +578,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(db, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(db, dbConDataHelper.databaseServerType);
                 FbTransaction tran = db.BeginTransaction();
                 cmd.Transaction = tran;
                 cmdInsert.Transaction = tran;
@@ -711,7 +711,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dbWork, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbWork, dbConDataHelper.databaseServerType);
                 FbTransaction tran = dbWork.BeginTransaction();
                 cmd.Transaction = tran;
 

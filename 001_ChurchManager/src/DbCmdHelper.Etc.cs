@@ -53,7 +53,7 @@ order by cg.cg_sort ";
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(myConnection, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(myConnection, dbConDataHelper.databaseServerType);
 
                 FirebirdSql.Data.FirebirdClient.FbTransaction myBranovanTran = myConnection.BeginTransaction();
                 myBranovanCommand.Transaction = myBranovanTran;
@@ -271,7 +271,7 @@ order by cg.cg_sort ";
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(myConnection, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(myConnection, dbConDataHelper.databaseServerType);
 
                 // The delete, the member update and all inserts share this transaction, so a
                 // failure in any step restores the previous history.

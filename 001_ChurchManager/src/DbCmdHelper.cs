@@ -58,7 +58,7 @@ namespace ChurchManager
                 #region <!DB 오류확인>
                 // Runs before BeginTransaction, and every method in this class follows the same
                 // order.
-                CommUtility.fClose_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
                 #endregion
 
                 #region <!트랜젝션  시작 - DB처리 구문(SQL문)>
@@ -210,7 +210,7 @@ namespace ChurchManager
             try
             {
                 #region <!DB 오류확인>
-                CommUtility.fClose_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
                 #endregion
 
                 #region <!트랜젝션  시작 - DB처리 구문(SQL문)>
@@ -305,7 +305,7 @@ namespace ChurchManager
             try
             {
                 #region <!DB 오류확인>
-                CommUtility.fClose_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
                 #endregion
 
                 #region <!트랜젝션  시작 - DB처리 구문(SQL문)>
@@ -386,7 +386,7 @@ namespace ChurchManager
             try
             {
                 #region <!DB 오류확인>
-                CommUtility.fClose_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
                 #endregion
 
                 #region <!트랜젝션  시작 - DB처리 구문(SQL문)>
@@ -487,7 +487,7 @@ namespace ChurchManager
             try
             {
                 #region <!DB 오류확인>
-                CommUtility.fClose_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
                 #endregion
 
                 #region <!트랜젝션  시작 - DB처리 구문(SQL문)>
@@ -601,7 +601,7 @@ namespace ChurchManager
             try
             {
                 #region <!DB 오류확인>
-                CommUtility.fClose_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(conn, this.dbConDataHelper.databaseServerType);
                 #endregion
 
                 #region <!트랜젝션  시작 - DB처리 구문(SQL문)>

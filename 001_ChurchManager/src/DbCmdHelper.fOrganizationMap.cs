@@ -149,7 +149,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(_curfdbConnection, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(_curfdbConnection, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction _curFbTransaction = _curfdbConnection.BeginTransaction();
                 _curFbCommand.Transaction = _curFbTransaction;
@@ -524,7 +524,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(_curfdbConnection, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(_curfdbConnection, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction _curFbTransaction = _curfdbConnection.BeginTransaction();
                 _curFbCommand.Transaction = _curFbTransaction;

@@ -49,7 +49,7 @@ namespace ChurchManager
             try
             {
                 {
-                    CommUtility.fClose_mSystem_DbConnect(fbCon, dbConDataHelper.databaseServerType);
+                    CommUtility.fOpen_mSystem_DbConnect(fbCon, dbConDataHelper.databaseServerType);
                     FbTransaction cmdTran = fbCon.BeginTransaction();
                     cmdBuilder.Transaction = cmdTran;
                     try

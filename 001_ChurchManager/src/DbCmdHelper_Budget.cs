@@ -122,7 +122,7 @@ namespace ChurchManager {
             #endregion
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(FbCon,this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(FbCon,this.dbConDataHelper.databaseServerType);
                 FirebirdSql.Data.FirebirdClient.FbTransaction tran = FbCon.BeginTransaction();
                 FbCmd.Transaction = tran;
                 #region << Excute Query >>
@@ -249,7 +249,7 @@ namespace ChurchManager {
             fbCmd.CommandText = string.Format( "{0} {1} {2} ", strFirstQuery, strSetQuery.ToString(), strWhereQuery.ToString() );
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(fbCon,this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbCon,this.dbConDataHelper.databaseServerType);
                 FirebirdSql.Data.FirebirdClient.FbTransaction tran = fbCon.BeginTransaction();
                 fbCmd.Transaction = tran;
                 #region << Excute Query >>
@@ -331,7 +331,7 @@ namespace ChurchManager {
             }
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(fbCon,this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbCon,this.dbConDataHelper.databaseServerType);
                 FirebirdSql.Data.FirebirdClient.FbTransaction tran = fbCon.BeginTransaction();
                 fbCmd.Transaction = tran;
                 #region << Excute Query >>
@@ -397,7 +397,7 @@ namespace ChurchManager {
             #endregion
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(FbCon,this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(FbCon,this.dbConDataHelper.databaseServerType);
                 FirebirdSql.Data.FirebirdClient.FbTransaction tran = FbCon.BeginTransaction();
                 FbCmd.Transaction = tran;
                 #region << Excute Query >>
@@ -552,7 +552,7 @@ namespace ChurchManager {
             #endregion
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(FbCon,this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(FbCon,this.dbConDataHelper.databaseServerType);
                 FirebirdSql.Data.FirebirdClient.FbTransaction tran = FbCon.BeginTransaction();
                 FbCmd.Transaction = tran;
                 FbCmdExpense.Transaction = tran;
@@ -866,7 +866,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_account = @BA_ACCOUNT and ( fi_in_da
             }
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(FbCon,this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(FbCon,this.dbConDataHelper.databaseServerType);
                 FirebirdSql.Data.FirebirdClient.FbTransaction tran = FbCon.BeginTransaction();
                 FbCmd.Transaction = tran;
                 #region << Excute Query >>
@@ -950,7 +950,7 @@ where fi_used = 1 and fi_deelted = 0 and fi_account = @BA_ACCOUNT and ( fi_in_da
             fbCmd.Parameters.AddWithValue( "@BA_CODE", argDrAccount[ "BA_CODE" ] );
             fbCmd.Parameters.AddWithValue( "@BA_AMOUNT", argDrAccount[ "BA_AMOUNT" ] );
             try {
-                CommUtility.fClose_mSystem_DbConnect(fbCon,this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(fbCon,this.dbConDataHelper.databaseServerType);
                 FirebirdSql.Data.FirebirdClient.FbTransaction tran = fbCon.BeginTransaction();
                 fbCmd.Transaction = tran;
                 #region << Excute Query >>

@@ -134,7 +134,7 @@ namespace ChurchManager
             try
             {
                 //Open connection if connection is not open
-                CommUtility.fClose_mSystem_DbConnect(sqlCon, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlCon, dbConDataHelper.databaseServerType);
 
                 //Create transaction to support command execution
                 FbTransaction sqlTran = sqlCon.BeginTransaction();
@@ -398,7 +398,7 @@ namespace ChurchManager
             try
             {
                 //Open connection if connection is not open
-                CommUtility.fClose_mSystem_DbConnect(sqlCon, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlCon, dbConDataHelper.databaseServerType);
 
                 //Create transaction to support command execution
                 FbTransaction sqlTran = sqlCon.BeginTransaction();
@@ -719,7 +719,7 @@ namespace ChurchManager
             try
             {
                 //Open connection if connection is not open
-                CommUtility.fClose_mSystem_DbConnect(sqlCon, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(sqlCon, dbConDataHelper.databaseServerType);
 
                 //Create transaction to support command execution
                 FbTransaction sqlTran = sqlCon.BeginTransaction();
@@ -808,7 +808,7 @@ namespace ChurchManager
             try
             {
                 //Open connection if connection is not open
-                CommUtility.fClose_mSystem_DbConnect(_Conn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(_Conn, dbConDataHelper.databaseServerType);
 
                 //Create transaction to support command execution
                 FbTransaction sqlTran = _Conn.BeginTransaction();

@@ -136,7 +136,7 @@ namespace ChurchManager
             {
                 try
                 {
-                    CommUtility.fClose_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
+                    CommUtility.fOpen_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
                     FbTransaction sqlTrans = sqlConn.BeginTransaction();        // Transaction Start
                     dbCommand.Transaction = sqlTrans;
 
@@ -218,7 +218,7 @@ namespace ChurchManager
             {
                 try
                 {
-                    CommUtility.fClose_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
+                    CommUtility.fOpen_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
                     FbTransaction sqlTrans = sqlConn.BeginTransaction();        // Transaction Start
                     dbCommand.Transaction = sqlTrans;
 
@@ -299,7 +299,7 @@ namespace ChurchManager
             {
                 try
                 {
-                    CommUtility.fClose_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
+                    CommUtility.fOpen_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
                     FbTransaction sqlTrans = sqlConn.BeginTransaction();        // Transaction Start
                     dbCommandUp.Transaction = sqlTrans;
                     dbCommandDown.Transaction = sqlTrans;
@@ -386,7 +386,7 @@ namespace ChurchManager
             }
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
+                CommUtility.fOpen_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
                 FbTransaction sqlTrans = sqlConn.BeginTransaction();  // Transaction Start
                 dbCommand.Transaction = sqlTrans;
                 dbCommand2.Transaction = sqlTrans;
@@ -456,7 +456,7 @@ order by cd.cd_sort ";
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
+                CommUtility.fOpen_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
                 FbTransaction sqlTrans = sqlConn.BeginTransaction(); // Transaction Start
                 dbCommand.Transaction = sqlTrans;
 
@@ -606,7 +606,7 @@ order by cd.cd_sort ";
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
+                CommUtility.fOpen_mSystem_DbConnect(sqlConn, this.dbConDataHelper.databaseServerType);     // SqlConnection 을 Open 한다.
                 // All commands are built before the connection is used and are bound to this
                 // single transaction here.
                 FbTransaction sqlTrans = sqlConn.BeginTransaction(IsolationLevel.ReadCommitted); // Transaction Start

@@ -39,7 +39,7 @@ namespace ChurchManager
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandText = "UPDATE CODE_UTIL_LEF SET CUL_INT1 = @PORT WHERE CUL_CODE = 6";
                 cmd.Parameters.Add(new FbParameter("@PORT", argInfo.strPort));
-                CommUtility.fClose_mSystem_DbConnect(con, codeUtil.DbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, codeUtil.DbConDataHelper.databaseServerType);
                 try { cmd.ExecuteNonQuery(); }
                 finally { con.Close(); }
             }

@@ -149,7 +149,7 @@ namespace ChurchManager
             {
                 // Called before BeginTransaction, which needs an open connection; what this helper
                 // does with the connection depends on the server type.
-                CommUtility.fClose_mSystem_DbConnect(tFbCon_Sql, this._DbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(tFbCon_Sql, this._DbConDataHelper.databaseServerType);
                 FbTransaction tFbTran_Sql = tFbCon_Sql.BeginTransaction();
                 tFbCmd_Sql.Transaction = tFbTran_Sql;
 
@@ -526,7 +526,7 @@ namespace ChurchManager
 
                 try
                 {
-                    CommUtility.fClose_mSystem_DbConnect(tFbCon_Sql, this._DbConDataHelper.databaseServerType);
+                    CommUtility.fOpen_mSystem_DbConnect(tFbCon_Sql, this._DbConDataHelper.databaseServerType);
                     FbTransaction tFbTran_Sql = tFbCon_Sql.BeginTransaction();
                     tFbCmd_Sql.Transaction = tFbTran_Sql;
 
@@ -783,7 +783,7 @@ namespace ChurchManager
             #region Db 접근 Try 조건문 안의 내용들을 수행 한다.
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(tFbCon_Sql, this._DbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(tFbCon_Sql, this._DbConDataHelper.databaseServerType);
                 FbTransaction tFbTran_Sql = tFbCon_Sql.BeginTransaction();
                 tFbCmd_Sql.Transaction = tFbTran_Sql;
                 
@@ -892,7 +892,7 @@ namespace ChurchManager
             #region Db 접근 Try 조건문 안의 내용들을 수행 한다.
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(tFbCon_Sql, this._DbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(tFbCon_Sql, this._DbConDataHelper.databaseServerType);
                 FbTransaction tFbTran_Sql = tFbCon_Sql.BeginTransaction();
                 tFbCmd_Sql.Transaction = tFbTran_Sql;
 

@@ -72,7 +72,7 @@ namespace ChurchManager
                 // Each method opens with this call on a freshly obtained connection, before
                 // BeginTransaction. The transaction needs an open connection, so this call has to
                 // leave it open.
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -145,7 +145,7 @@ namespace ChurchManager
             cmd.CommandText = cmd_string;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -236,7 +236,7 @@ namespace ChurchManager
             cmd.CommandText = cmd_string;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -415,7 +415,7 @@ namespace ChurchManager
             cmd20.CommandText = q20;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -608,7 +608,7 @@ namespace ChurchManager
             cmd17.CommandText = q15;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -750,7 +750,7 @@ namespace ChurchManager
             cmd9.CommandText = q7;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -898,7 +898,7 @@ namespace ChurchManager
             cmd14.CommandText = q12;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1042,7 +1042,7 @@ namespace ChurchManager
             cmd10.CommandText = q5;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1160,7 +1160,7 @@ namespace ChurchManager
             cmd6.CommandText = idx6;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1266,7 +1266,7 @@ CREATE TABLE CHRIST_DUTY (
             cmd8.CommandText = q8;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1369,7 +1369,7 @@ CREATE TABLE CHRIST_GRADE (
             cmd7.CommandText = q6;
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1427,7 +1427,7 @@ CREATE TABLE CHRIST_GRADE (
             cmd.CommandText = " ALTER TABLE " + argTable.Trim().Replace("'", "") + " DROP " + argColumn.Trim().Replace("'", "") + " ";
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1483,7 +1483,7 @@ ORDER BY RF.RDB$FIELD_POSITION ;
             cmd.Parameters.Add("@Column", FbDbType.VarChar).Value = argColumn;
             cmd.Parameters.Add("@Table", FbDbType.VarChar).Value = argTable;
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1567,7 +1567,7 @@ ORDER BY RF.RDB$FIELD_POSITION ;
                 + " ALTER " + argColumn.Trim().Replace("'", "").Replace("%", "")
                 + " TYPE DECIMAL(18,4) ; ";
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1613,7 +1613,7 @@ ORDER BY RF.RDB$FIELD_POSITION ;
             cmd1.CommandText = string.Format(@" COMMENT ON COLUMN {0}.{1} IS '{2}' ", argTable.Trim().Replace("'", ""), argColumn.Trim().Replace("'", ""), argComment.Trim().Replace("'", ""));
             
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1660,7 +1660,7 @@ ORDER BY RF.RDB$FIELD_POSITION ;
             cmd1.CommandText = string.Format(@" COMMENT ON COLUMN {0}.{1} IS '{2}' ", argTable.Trim().Replace("'", ""), argColumn1.Trim().Replace("'", ""),argComment1.Trim().Replace("'",""));
             cmd2.CommandText = string.Format(@" COMMENT ON COLUMN {0}.{1} IS '{2}' ", argTable.Trim().Replace("'", ""), argColumn2.Trim().Replace("'", ""), argComment2.Trim().Replace("'", ""));
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1706,7 +1706,7 @@ ORDER BY RF.RDB$FIELD_POSITION ;
 
             cmd.Parameters.Add("@index_name", FbDbType.VarChar).Value = argRDB_Index_Name.ToString();
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1767,7 +1767,7 @@ ORDER BY RF.RDB$FIELD_POSITION ;
             cmd.CommandText = string.Format(@" CREATE INDEX {0} ON {1} ({2}) ", argIndexName.Trim().Replace("'", ""), argTable.Trim().Replace("'", ""), argColumns.Trim().Replace("'", ""));
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1804,7 +1804,7 @@ ORDER BY RF.RDB$FIELD_POSITION ;
             cmd.CommandText = string.Format(@" DROP INDEX {0} ", argIndex.Trim().Replace("'", "''"));
 
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1890,7 +1890,7 @@ ORDER BY RF.RDB$FIELD_POSITION ;
                                                 where cca.cd_seq = d3.cd_seq )
                                         where cca.cd_tree_depth = 3 and cca.cd_d3 is null ";
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -1974,7 +1974,7 @@ set fiu.fi_worship_seq = (
     )
 where fiu.fi_worship_seq is null and fiu.fi_worship_name is not null and fiu.fi_worship_name <> ''";
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -2040,7 +2040,7 @@ set fiu.fi_account = (
     )
 where fiu.fi_account is null ";
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -2103,7 +2103,7 @@ set fou.fo_account = (
 )
 where fou.fo_account is null  ";
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -2164,7 +2164,7 @@ set bau.ba_account = (
     )
 where bau.ba_account is null";
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -2210,7 +2210,7 @@ where bau.ba_account is null";
             // probe keeps finding that row on later runs.
             cmd1.CommandText = @" update budget_account set ba_code = cast(ba_year as varchar(4)) || cast( ba_account as varchar(12)) where ba_code is null or  ba_code = '' ";
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -2254,7 +2254,7 @@ where bau.ba_account is null";
  
             cmd1.CommandText = @" update finance_expense set fo_expense_type=null where fo_expense_type=741 or fo_expense_type=742 ";
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -2297,7 +2297,7 @@ where bau.ba_account is null";
             // birthday.
             cmd.CommandText = " update christ_member set  cm_birthdayn =  cast(replace(cm_birthday, '-','') as integer) where cm_birthday is not null ";
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;
@@ -2333,7 +2333,7 @@ where bau.ba_account is null";
             cmd.CommandType = CommandType.Text;
             cmd1.CommandType = CommandType.Text;
             try {
-                CommUtility.fClose_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, dbConDataHelper.databaseServerType);
 
                 FbTransaction fbt = con.BeginTransaction();
                 cmd.Transaction = fbt;

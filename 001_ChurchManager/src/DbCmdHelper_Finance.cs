@@ -42,7 +42,7 @@ namespace ChurchManager
             {
                 // The connection is prepared through the shared helper before the transaction
                 // begins. BeginTransaction needs an open connection.
-                CommUtility.fClose_mSystem_DbConnect(cn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(cn, dbConDataHelper.databaseServerType);
 
                 // Both queries share one transaction, so they read from the same snapshot.
                 FbTransaction sqlTrans = cn.BeginTransaction();
@@ -227,7 +227,7 @@ order by cca.cd_sort_no, ccb.cd_sort_no, ccc.cd_sort_no
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(cn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(cn, dbConDataHelper.databaseServerType);
 
 
                 // One transaction covers the income and expense reads, so both lists come from the
@@ -444,7 +444,7 @@ where fi_deelted = 0 and fi_amount > 0 and (fi_in_date >= @fi_in_date_start and 
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(cn, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(cn, dbConDataHelper.databaseServerType);
 
 
                 FbTransaction sqlTrans = cn.BeginTransaction();

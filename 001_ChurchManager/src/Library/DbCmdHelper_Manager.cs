@@ -119,7 +119,7 @@ namespace ChurchManager.Library
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
 
                 FbTransaction tran = con.BeginTransaction();
                 cmd.Transaction = tran;
@@ -348,7 +348,7 @@ namespace ChurchManager.Library
             Boolean returnValue = false;
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd.Transaction = tran;
                 try
@@ -463,7 +463,7 @@ namespace ChurchManager.Library
             Boolean returnValue = false;
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd.Transaction = tran;
                 try
@@ -550,7 +550,7 @@ namespace ChurchManager.Library
             cmd2.CommandText = sql2.ToString();
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd1.Transaction = tran;
                 cmd2.Transaction = tran;
@@ -647,7 +647,7 @@ namespace ChurchManager.Library
             cmd2.CommandText = sql2.ToString();
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd1.Transaction = tran;
                 cmd2.Transaction = tran;
@@ -839,7 +839,7 @@ namespace ChurchManager.Library
             int return_M_Value = -1;
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmdM.Transaction = tran;
                 cmdS.Transaction = tran;
@@ -1046,7 +1046,7 @@ namespace ChurchManager.Library
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(con, this.dbConDataHelper.databaseServerType);
                 FbTransaction tran = con.BeginTransaction();
                 cmd.Transaction = tran;
                 cmds.Transaction = tran;

@@ -191,7 +191,7 @@ namespace ChurchManager
             try
             {
                 //DB Open
-                CommUtility.fClose_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
 
                 //SQL Select
                 FbTransaction dbTran = dbCon.BeginTransaction();
@@ -527,7 +527,7 @@ namespace ChurchManager
             try
             {
                 //DB Open
-                CommUtility.fClose_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
 
                 //SQL Insert
                 FbTransaction dbTran = dbCon.BeginTransaction();
@@ -616,7 +616,7 @@ namespace ChurchManager
 
             try
             {
-                CommUtility.fClose_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
+                CommUtility.fOpen_mSystem_DbConnect(dbCon, dbConDataHelper.databaseServerType);
 
                 //SQL Delete
                 FbTransaction dbTran = dbCon.BeginTransaction();
