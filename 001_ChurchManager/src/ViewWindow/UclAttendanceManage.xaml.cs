@@ -592,22 +592,22 @@ namespace ChurchManager.ViewWindow
                     }
 
                     // Works on the focused row, which is taken to be the row that was clicked.
-                    DataRow dblDaystry = ((DataRowView)AttendList_GridControl.GetFocusedRow()).Row;
+                    DataRow drFocused = ((DataRowView)AttendList_GridControl.GetFocusedRow()).Row;
 
-                    if (dblDaystry[strColumName] != null && dblDaystry[strColumName] != DBNull.Value && !string.IsNullOrWhiteSpace(dblDaystry[strColumName].ToString()))
+                    if (drFocused[strColumName] != null && drFocused[strColumName] != DBNull.Value && !string.IsNullOrWhiteSpace(drFocused[strColumName].ToString()))
                     {
-                        if ((bool)dblDaystry[strColumName])
+                        if ((bool)drFocused[strColumName])
                         {
-                            dblDaystry[strColumName] = false;
+                            drFocused[strColumName] = false;
                         }
                         else
                         {
-                            dblDaystry[strColumName] = true;
+                            drFocused[strColumName] = true;
                         }
                     }
                     else
                     {
-                        dblDaystry[strColumName] = false;
+                        drFocused[strColumName] = false;
                     }
                 }
             }

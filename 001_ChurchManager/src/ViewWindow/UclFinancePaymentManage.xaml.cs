@@ -598,12 +598,12 @@ namespace ChurchManager.ViewWindow
         /// </summary>
         private void ExpenseList_TableView_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            TableView tableColumnHeader = (TableView)sender;
+            TableView view = (TableView)sender;
 
-            int TV_rowIndex = tableColumnHeader.GetRowHandleByMouseEventArgs(e);
-            ColumnBase q1 = tableColumnHeader.GetColumnByMouseEventArgs(e);
+            int rowHandle = view.GetRowHandleByMouseEventArgs(e);
+            ColumnBase column = view.GetColumnByMouseEventArgs(e);
 
-            if (q1 != null && q1.Name == "grdColumn_Checked" && TV_rowIndex != DevExpress.Xpf.Grid.DataControlBase.InvalidRowHandle && drCurrentExpense != null)
+            if (column != null && column.Name == "grdColumn_Checked" && rowHandle != DevExpress.Xpf.Grid.DataControlBase.InvalidRowHandle && drCurrentExpense != null)
             {
                 if (drCurrentExpense["FO_GRID_CHECKED"] != null && drCurrentExpense["FO_GRID_CHECKED"] != DBNull.Value && !string.IsNullOrWhiteSpace(drCurrentExpense["FO_GRID_CHECKED"].ToString()))
                 {
