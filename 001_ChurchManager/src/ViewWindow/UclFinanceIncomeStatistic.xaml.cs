@@ -94,16 +94,15 @@ namespace ChurchManager.ViewWindow
             }
             else
             {
-                SaveFileDialog d = new SaveFileDialog {
+                SaveFileDialog dlg = new SaveFileDialog {
                     FileName = "income_" + DateTime.Now.ToShortDateString(),
                     DefaultExt = ".xls"
                 };
-                bool? nullable = d.ShowDialog();
+                bool? result = dlg.ShowDialog();
                 string fileName = @"C:\save001";
-                bool? nullable2 = nullable;
-                if (nullable2.GetValueOrDefault() && nullable2.HasValue)
+                if (result == true)
                 {
-                    fileName = d.FileName;
+                    fileName = dlg.FileName;
                     this.finance_Income_TableView.ExportToXls(fileName, new XlsExportOptions { TextExportMode = TextExportMode.Value });
                 }
             }
@@ -378,9 +377,9 @@ namespace ChurchManager.ViewWindow
         /// </summary>
         private void finance_Income_TableView_CellValueChanged(object sender, DevExpress.Xpf.Grid.CellValueChangedEventArgs e)
         {
-            object obj3 = null;
-            object obj4 = null;
-            object obj5 = null;
+            object oldAccount = null;
+            object oldAccountSubName = null;
+            object oldAccountDsubName = null;
             if (e.Column.Name != "FO_GRID_CHECKED")
             {
                 try
@@ -399,12 +398,14 @@ namespace ChurchManager.ViewWindow
                     }
                     else if (name == "gridColumn_ACCOUNT")
                     {
+                        // The previous account is kept so the catch block can roll the row back if
+                        // the update throws.
+                        oldAccount = this.drCurrentImport["FI_ACCOUNT"];
+                        oldAccountSubName = this.drCurrentImport["FI_ACCOUNT_SUB_NAME"];
+                        oldAccountDsubName = this.drCurrentImport["FI_ACCOUNT_DSUB_NAME"];
                         // Finds the lookup row whose CD_SEQ matches the chosen value. The row
                         // supplies both the stored key and the display text, so FI_ACCOUNT and
                         // EXT_FI_ACCOUNT_FULL_TEXT stay in step.
-                        obj3 = this.drCurrentImport["FI_ACCOUNT"];
-                        obj4 = this.drCurrentImport["FI_ACCOUNT_SUB_NAME"];
-                        obj5 = this.drCurrentImport["FI_ACCOUNT_DSUB_NAME"];
                         DataRow row = null;
                         foreach (DataRowView view in this.dvCode_Account_LookUp)
                         {
@@ -421,9 +422,6 @@ namespace ChurchManager.ViewWindow
                             this.drCurrentImport["EXT_FI_ACCOUNT_FULL_TEXT"] = e.OldValue;
                             return;
                         }
-                        // The previous account key is kept so the catch block can roll the row
-                        // back if the update throws.
-                        obj3 = this.drCurrentImport["FI_ACCOUNT"];
                         this.drCurrentImport["FI_ACCOUNT"] = row["CD_SEQ"];
                         this.drCurrentImport["EXT_FI_ACCOUNT_FULL_TEXT"] = row["EXT_CD_TEXT"];
                     }
@@ -433,23 +431,23 @@ namespace ChurchManager.ViewWindow
                 {
                     // On failure, the edited column is mapped back to its field and given its old
                     // value, so the grid does not show an edit the database never stored.
-                    string str2 = e.Column.Name;
-                    if (str2 != null)
+                    string columnName = e.Column.Name;
+                    if (columnName != null)
                     {
-                        if (!(str2 == "gridColumn_IN_DATE"))
+                        if (!(columnName == "gridColumn_IN_DATE"))
                         {
-                            if (str2 == "gridColumn_ACCOUNT")
+                            if (columnName == "gridColumn_ACCOUNT")
                             {
-                                this.drCurrentImport["FI_ACCOUNT"] = obj3;
-                                this.drCurrentImport["FI_ACCOUNT_SUB_NAME"] = obj4;
-                                this.drCurrentImport["FI_ACCOUNT_DSUB_NAME"] = obj5;
+                                this.drCurrentImport["FI_ACCOUNT"] = oldAccount;
+                                this.drCurrentImport["FI_ACCOUNT_SUB_NAME"] = oldAccountSubName;
+                                this.drCurrentImport["FI_ACCOUNT_DSUB_NAME"] = oldAccountDsubName;
                                 this.drCurrentImport["EXT_FI_ACCOUNT_FULL_TEXT"] = e.OldValue;
                             }
-                            else if (!(str2 == "gridColumn_AMOUNT"))
+                            else if (!(columnName == "gridColumn_AMOUNT"))
                             {
-                                if (!(str2 == "gridColumn_PAY_TYPE"))
+                                if (!(columnName == "gridColumn_PAY_TYPE"))
                                 {
-                                    if (str2 == "gridColumn_COMMENT")
+                                    if (columnName == "gridColumn_COMMENT")
                                     {
                                         this.drCurrentImport["FI_COMMENT"] = e.OldValue;
                                     }
@@ -550,17 +548,17 @@ namespace ChurchManager.ViewWindow
         /// </summary>
         private void mUser_Import_Delete()
         {
-            bool flag = false;
+            bool isChecked = false;
             foreach (DataRowView view in this.dtImport.DefaultView)
             {
                 // Null and DBNull count as unchecked, so the bool cast only runs on real values.
                 if ((view["FI_GRID_CHECKED"] != null) && (view["FI_GRID_CHECKED"] != DBNull.Value) && (bool) view["FI_GRID_CHECKED"])
                 {
-                    flag = true;
+                    isChecked = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!isChecked)
             {
                 MessageBox.Show("삭대할 항목이 선택되지 않았습니다.", "", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -590,16 +588,14 @@ namespace ChurchManager.ViewWindow
                             }
                             catch (Exception exception1)
                             {
-                                string str = "통계자료 불로오기가 실패하였습니다. 내용을 확인하여 주세요.\n" + exception1.Message;
-                                MessageBox.Show(str);
+                                MessageBox.Show("통계자료 불로오기가 실패하였습니다. 내용을 확인하여 주세요.\n" + exception1.Message);
                             }
                         }
                     }
                 }
                 catch (Exception exception)
                 {
-                    string str2 = "성도삭제에 실패하였습니다. 잠시후 다시 시도하여 주세요 \n" + exception.Message;
-                    MessageBox.Show(str2);
+                    MessageBox.Show("성도삭제에 실패하였습니다. 잠시후 다시 시도하여 주세요 \n" + exception.Message);
                 }
             }
         }
@@ -617,18 +613,18 @@ namespace ChurchManager.ViewWindow
             }
             else
             {
-                string str = null;
-                string str2 = null;
+                string startDate = null;
+                string endDate = null;
                 ArrayList list = null;
                 // A blank start or end date is passed as null rather than as today, so only the
                 // given bound limits the query.
                 if (!string.IsNullOrWhiteSpace(this.dateEdit_Search_Start_IN_DATE.Text))
                 {
-                    str = this.dateEdit_Search_Start_IN_DATE.DateTime.ToString("yyyy-MM-dd");
+                    startDate = this.dateEdit_Search_Start_IN_DATE.DateTime.ToString("yyyy-MM-dd");
                 }
                 if (!string.IsNullOrWhiteSpace(this.dateEdit_Search_END_IN_DATE.Text))
                 {
-                    str2 = this.dateEdit_Search_END_IN_DATE.DateTime.ToString("yyyy-MM-dd");
+                    endDate = this.dateEdit_Search_END_IN_DATE.DateTime.ToString("yyyy-MM-dd");
                 }
                 ArrayList vList = null;
                 // The account filter applies only when an item is selected and the editor text is
@@ -641,7 +637,7 @@ namespace ChurchManager.ViewWindow
                     vList.Add(selectedItem["CD_SEQ"]);
                 }
                 // Fixed import type passed to the select helper for this screen.
-                int importType = 734;
+                int importType = (int)ImportType.Income;
                 try
                 {
                     // The table is cleared first so the fill replaces earlier results instead of
@@ -649,19 +645,19 @@ namespace ChurchManager.ViewWindow
                     // known.
                     this.dtImport.Clear();
                     this.textBlock_Amout_Search.Text = App._CurrencyPoint;
-                    App.dbCmdHelper.mFinance_Import_Select(this.dsBranovan, false, null, str, str2, importType, null, null, null, null, null, list, null, null, vList, null, null, null, null);
-                    decimal num = 0.00m;
+                    App.dbCmdHelper.mFinance_Import_Select(this.dsBranovan, false, null, startDate, endDate, importType, null, null, null, null, null, list, null, null, vList, null, null, null, null);
+                    decimal total = 0.00m;
                     foreach (DataRowView view in this.dtImport.DefaultView)
                     {
-                        decimal num2 = 0.00m;
+                        decimal amount = 0.00m;
                         // Amounts that are null or cannot be parsed are skipped, not counted as
                         // zero errors. For example, rows of 1000, null and 2500 give 3500.
-                        if ((view["FI_AMOUNT"] != null) && (view["FI_AMOUNT"] != DBNull.Value) && decimal.TryParse(view["FI_AMOUNT"].ToString(), out num2))
+                        if ((view["FI_AMOUNT"] != null) && (view["FI_AMOUNT"] != DBNull.Value) && decimal.TryParse(view["FI_AMOUNT"].ToString(), out amount))
                         {
-                            num += num2;
+                            total += amount;
                         }
                     }
-                    this.textBlock_Amout_Search.Text = CommUtility.Get_CurrencyPoint_Decimal_ToString(num);
+                    this.textBlock_Amout_Search.Text = CommUtility.Get_CurrencyPoint_Decimal_ToString(total);
                 }
                 catch (Exception exception1)
                 {
@@ -675,19 +671,19 @@ namespace ChurchManager.ViewWindow
         {
             // The old audit values are captured first so they can be restored if the update fails.
             // Without this, a failed save would leave a fresh timestamp on the row.
-            object objectValue = this.drCurrentImport["FI_MOD_TIMESTAMP"];
-            object obj3 = this.drCurrentImport["FI_MOD_ADM_SEQ"];
-            long left = -1L;
+            object oldModTimestamp = this.drCurrentImport["FI_MOD_TIMESTAMP"];
+            object oldModAdmSeq = this.drCurrentImport["FI_MOD_ADM_SEQ"];
+            long result = -1L;
             try
             {
                 // The timestamp and editor sequence are stamped before the call so they travel to
                 // the database with the row.
                 this.drCurrentImport["FI_MOD_TIMESTAMP"] = DateTime.Now;
                 this.drCurrentImport["FI_MOD_ADM_SEQ"] = 0;
-                left = App.dbCmdHelper.mFinance_Import_Update(this.drCurrentImport);
+                result = App.dbCmdHelper.mFinance_Import_Update(this.drCurrentImport);
                 // A negative result is the failure signal from the update helper. It becomes an
                 // exception so the caller's rollback path runs.
-                if (left < 0L)
+                if (result < 0L)
                 {
                     throw new Exception("헌금 데이터를 수정하지 못하였습니다. [NE001]");
                 }
@@ -708,8 +704,8 @@ namespace ChurchManager.ViewWindow
             }
             catch (Exception exception3)
             {
-                this.drCurrentImport["FI_MOD_TIMESTAMP"] = objectValue;
-                this.drCurrentImport["FI_MOD_ADM_SEQ"] = obj3;
+                this.drCurrentImport["FI_MOD_TIMESTAMP"] = oldModTimestamp;
+                this.drCurrentImport["FI_MOD_ADM_SEQ"] = oldModAdmSeq;
                 // Rethrown so the cell handler can restore the edited field and show its message.
                 throw new Exception(exception3.Message, exception3);
             }
