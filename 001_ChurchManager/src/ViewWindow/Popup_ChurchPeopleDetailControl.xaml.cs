@@ -299,9 +299,9 @@ namespace ChurchManager.ViewWindow
             {
                 ArrayList cAr_SchKey = new ArrayList();
                 cAr_SchKey.Add(argCmSeq.ToString());
-                // The record kind passed here is fixed at 733 and the member's SEQ is the only
-                // search key.
-                App.dbCmdHelper.mFinance_Import_Select(dsBranovanAdd, 733, cAr_SchKey, null);
+                // The record kind passed here is fixed to offerings and the member's SEQ is the
+                // only search key.
+                App.dbCmdHelper.mFinance_Import_Select(dsBranovanAdd, (int)ImportType.Offering, cAr_SchKey, null);
             }
             catch (Exception ex)
             {

@@ -304,7 +304,7 @@ namespace ChurchManager.ViewWindow
 
             Boolean isSearchPIN1_NotName;
 
-            int intSearchMaxSize;
+            int intImportType;
 
 
             // Dates go to the query as yyyy-MM-dd text, so the time part of the editor value is
@@ -368,8 +368,8 @@ namespace ChurchManager.ViewWindow
                 emOfferingChristMode = EmSearchOfferingChristMode.Debtor_NotChrist;
             }
 
-            // The import type the query is limited to: 733, offerings (ImportType.Offering).
-            intSearchMaxSize = 733;
+            // The import type the query is limited to: offerings.
+            intImportType = (int)ImportType.Offering;
 
 
             try
@@ -383,7 +383,7 @@ namespace ChurchManager.ViewWindow
                 // failure it does not show the previous search's sum.
                 textBlock_Amout_Search.Text = App._CurrencyPoint.ToString();
 
-                App.dbCmdHelper.mFinance_Import_Select(this.dsBranovan, false, null, queryInDateStart, queryInDateEnd, intSearchMaxSize,
+                App.dbCmdHelper.mFinance_Import_Select(this.dsBranovan, false, null, queryInDateStart, queryInDateEnd, intImportType,
                                             null, null, alWorship, null, null, null, null, alDebtor, alAccount, isSearchPIN1_NotName, null, null, emOfferingChristMode);
 
 
