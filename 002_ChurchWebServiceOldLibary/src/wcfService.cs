@@ -63,14 +63,22 @@ namespace ChurchWebServiceOldLibary
             {
                 if(_proxy.State != System.ServiceModel.CommunicationState.Closed)
                 {
-                    if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-                        _proxy.Abort();
-                    else
-                        _proxy.Close();
+                    mClose_Proxy();
                     _proxy = null;
                 }
                 _proxy = new ServiceReference_CMS_Auth_M8.Service_CMS_Auth_M8Client("BasicHttpBinding_IService_CMS_Auth_M8");
             }
+        }
+        /// <summary>
+        /// A faulted channel is aborted, since Close would throw on it; any other open channel is
+        /// closed.
+        /// </summary>
+        public void mClose_Proxy()
+        {
+            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+                _proxy.Abort();
+            else if (_proxy.State != System.ServiceModel.CommunicationState.Closed)
+                _proxy.Close();
         }
     }
 }

@@ -88,14 +88,7 @@ namespace ChurchManager.ViewWindow
             }
             finally
             {
-                if (_svrhandler._proxy.State == System.ServiceModel.CommunicationState.Faulted)
-                {
-                    _svrhandler._proxy.Abort();
-                }
-                else if (_svrhandler._proxy.State != System.ServiceModel.CommunicationState.Closed)
-                {
-                    _svrhandler._proxy.Close();
-                }
+                _svrhandler.mClose_Proxy();
             }
             return _htRtn;
         }
@@ -172,14 +165,7 @@ namespace ChurchManager.ViewWindow
             }
             finally
             {
-                if (_svrhandler._proxy.State == System.ServiceModel.CommunicationState.Faulted)
-                {
-                    _svrhandler._proxy.Abort();
-                }
-                else if (_svrhandler._proxy.State != System.ServiceModel.CommunicationState.Closed)
-                {
-                    _svrhandler._proxy.Close();
-                }
+                _svrhandler.mClose_Proxy();
             }
 
             return _htRtn;

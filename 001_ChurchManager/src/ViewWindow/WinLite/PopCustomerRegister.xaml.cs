@@ -98,14 +98,7 @@ namespace ChurchManager.ViewWindow.WinLite
             {
                 // Runs on every exit path, including the early returns above, so each check leaves
                 // the proxy closed; the next call reopens it through mInit_Proxy and Open.
-                if (wcf_cms_M8._proxy.State == CommunicationState.Faulted)
-                {
-                    wcf_cms_M8._proxy.Abort();
-                }
-                else if (wcf_cms_M8._proxy.State != CommunicationState.Closed)
-                {
-                    wcf_cms_M8._proxy.Close();
-                }
+                wcf_cms_M8.mClose_Proxy();
             }
             // Reached only after the catch, so any exception counts as "ID not available".
             return false;
@@ -184,14 +177,7 @@ namespace ChurchManager.ViewWindow.WinLite
             }
             finally
             {
-                if (wcf_cms_M8._proxy.State == CommunicationState.Faulted)
-                {
-                    wcf_cms_M8._proxy.Abort();
-                }
-                else if (wcf_cms_M8._proxy.State != CommunicationState.Closed)
-                {
-                    wcf_cms_M8._proxy.Close();
-                }
+                wcf_cms_M8.mClose_Proxy();
 
             }
 

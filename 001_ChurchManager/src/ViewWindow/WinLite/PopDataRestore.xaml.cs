@@ -104,14 +104,7 @@ namespace ChurchManager.ViewWindow.WinLite
             }
             finally
             {
-                if (_serve._proxy.State == System.ServiceModel.CommunicationState.Faulted)
-                {
-                    _serve._proxy.Abort();
-                }
-                else if (_serve._proxy.State != System.ServiceModel.CommunicationState.Closed)
-                {
-                    _serve._proxy.Close();
-                }
+                _serve.mClose_Proxy();
             }
 
             MessageBoxResult confirmResult = MessageBox.Show("-DB복원 전에 현재 DB를 백업 하시기 바랍니다.\n-현재 PC에서 인증(DB복구) 받으시면\n  다른 PC에 인증 사용이 중지 됩니다.\n-복구완료시 데이터는 백업시점으로 복원됩니다.\n  진행하시겠습니까?", "", MessageBoxButton.YesNo, MessageBoxImage.Exclamation, MessageBoxResult.No);
@@ -209,14 +202,7 @@ namespace ChurchManager.ViewWindow.WinLite
             }
             finally
             {
-                if (_serve._proxy.State == System.ServiceModel.CommunicationState.Faulted)
-                {
-                    _serve._proxy.Abort();
-                }
-                else if (_serve._proxy.State != System.ServiceModel.CommunicationState.Closed)
-                {
-                    _serve._proxy.Close();
-                }
+                _serve.mClose_Proxy();
             }
 
             return true;

@@ -233,14 +233,7 @@ namespace ChurchManager.ViewWindow.WinLite
             }
             finally
             {
-                if (proxy._proxy.State == System.ServiceModel.CommunicationState.Faulted)
-                {
-                    proxy._proxy.Abort();
-                }
-                else if (proxy._proxy.State != System.ServiceModel.CommunicationState.Closed)
-                {
-                    proxy._proxy.Close();
-                }
+                proxy.mClose_Proxy();
             }
 
             // Re-reading the stored site info applies the locked, connected state when the ID was
@@ -418,14 +411,7 @@ namespace ChurchManager.ViewWindow.WinLite
             }
             finally
             {
-                if (proxy._proxy.State == System.ServiceModel.CommunicationState.Faulted)
-                {
-                    proxy._proxy.Abort();
-                }
-                else if (proxy._proxy.State != System.ServiceModel.CommunicationState.Closed)
-                {
-                    proxy._proxy.Close();
-                }
+                proxy.mClose_Proxy();
             }
             #endregion
 
