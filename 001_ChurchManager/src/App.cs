@@ -143,14 +143,7 @@ namespace ChurchManager
         /// </summary>
         private void Application_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
-            try
-            {
-                File.AppendAllText(@"c:\branovan-error.txt", "\n\nDispatcher Exception::\n" + e.Exception.ToString());
-            }
-            catch (Exception)
-            {
-                // The log file is optional; the message below is still shown.
-            }
+            CommUtility.fAppendErrorLog("\n\nDispatcher Exception::\n" + e.Exception.ToString());
             MessageBox.Show("에러가 발생하였습니다.\n\n" + e.Exception.ToString(), "[ERROR]", MessageBoxButton.OK, MessageBoxImage.Hand);
             e.Handled = true;
         }

@@ -419,6 +419,21 @@ namespace ChurchManager
             }
         }
 
+        /// <summary>
+        /// Appends to the error log on the system drive. The log is optional: a user without
+        /// write access there, or any other failure to write, leaves it out silently.
+        /// </summary>
+        public static void fAppendErrorLog(string argText)
+        {
+            try
+            {
+                File.AppendAllText(@"c:\branovan-error.txt", argText);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         public static void fOpen_mSystem_DbConnect(FbConnection argFbCon, DataServerType argSqlDbType)
         {
             try

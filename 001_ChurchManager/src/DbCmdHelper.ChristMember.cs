@@ -1129,14 +1129,8 @@ namespace ChurchManager
                         oCon.Close();
                     }
                     
-                    try
-                    {
-                        File.AppendAllText(@"c:\branovan-error.txt", "\n\n Command Error::" + DateTime.Now.ToShortDateString() + "\n" + err.Message.ToString());
-                        File.AppendAllText(@"c:\branovan-error.txt", "\n\n Command Error::\n" + command.CommandText.ToString());
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    CommUtility.fAppendErrorLog("\n\n Command Error::" + DateTime.Now.ToShortDateString() + "\n" + err.Message.ToString());
+                    CommUtility.fAppendErrorLog("\n\n Command Error::\n" + command.CommandText.ToString());
 
                     throw new Exception(err.Message, err);
                 }

@@ -170,15 +170,15 @@ namespace ChurchManager {
                         output.strConnectedError = "DB서버 접속계정 및 비밀번호가 일치하지 않습니다.\nDB접속 비밀번호를 설정하여 주세요.\n\n";
                         // Every failure path appends to the same file with blank-line separators;
                         // nothing here trims or rotates it.
-                        TryAppendErrorLog("c:\\branovan-error.txt", "\n \n " + "DB서버 접속계정 및 비밀번호가 일치하지 않습니다 M8: " + "\n \n" + fbex.Message);
+                        CommUtility.fAppendErrorLog("\n \n " + "DB서버 접속계정 및 비밀번호가 일치하지 않습니다 M8: " + "\n \n" + fbex.Message);
                         break;
                     case 335544721:
                         output.strConnectedError = "서버와 연결이 실패하였습니다. 네트워크를 설정하여 주세요.\n\n";
-                        TryAppendErrorLog("c:\\branovan-error.txt", "\n \n " + "서버와 연결이 실패하였습니다 M8: " + "\n \n" + fbex.Message);
+                        CommUtility.fAppendErrorLog("\n \n " + "서버와 연결이 실패하였습니다 M8: " + "\n \n" + fbex.Message);
                         break;
                     default:
                         output.strConnectedError = "서버와 연결이 실패하였습니다. 네트워크를 설정하여 주세요.\n\n";
-                        TryAppendErrorLog("c:\\branovan-error.txt", "\n \n " + "서버와 연결이 실패하였습니다 M8 " + "\n \n" + fbex.Message);
+                        CommUtility.fAppendErrorLog("\n \n " + "서버와 연결이 실패하였습니다 M8 " + "\n \n" + fbex.Message);
                         break;
                 }
             } catch (Exception ex) {
@@ -192,17 +192,9 @@ namespace ChurchManager {
                 output.isConnected = false;
                 output.strConnectedError = "서버와 연결이 실패하였습니다. 네트워크를 설정하여 주세요.\n\n" + ex.Message;
 
-                TryAppendErrorLog("c:\\branovan-error.txt", "\n \n " + "서버와 연결이 실패하였습니다. 네트워크를 설정하여 주세요 M8 " + "\n \n" + ex.Message);
+                CommUtility.fAppendErrorLog("\n \n " + "서버와 연결이 실패하였습니다. 네트워크를 설정하여 주세요 M8 " + "\n \n" + ex.Message);
             }
             return output;
-        }
-
-        private static void TryAppendErrorLog(string path, string text) {
-            try {
-                File.AppendAllText(path, text);
-            } catch (IOException) {
-            } catch (UnauthorizedAccessException) {
-            }
         }
 
         protected internal bool mSystem_Db_PwdUpdate(string argPassword) {

@@ -219,13 +219,7 @@ namespace ChurchManager.ViewWindow
             }
             catch(Exception ex)
             {
-                try
-                {
-                    System.IO.File.AppendAllText("c:\\branovan-error.txt", "\n \n 버전정보 저장 오류: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
-                }
-                catch (Exception)
-                {
-                }
+                CommUtility.fAppendErrorLog("\n \n 버전정보 저장 오류: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
                 return false;
             }
 

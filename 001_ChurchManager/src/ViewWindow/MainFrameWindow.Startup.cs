@@ -82,13 +82,7 @@ namespace ChurchManager.ViewWindow
             }
             catch (Exception err1)
             {
-                try
-                {
-                    File.AppendAllText(@"c:\branovan-error.txt", "\n \n 업데이터 변경 실패: \n \n" + (err1.InnerException != null ? err1.InnerException.Source : "") + err1.Message);
-                }
-                catch (Exception)
-                {
-                }
+                CommUtility.fAppendErrorLog("\n \n 업데이터 변경 실패: \n \n" + (err1.InnerException != null ? err1.InnerException.Source : "") + err1.Message);
                 MessageBox.Show("업데이터 버전업에 실패하였습니다.\n같은 에러가 계속 출력시 프로그램을 재설치 하여 주세요.\n\n");
             }
             #endregion
@@ -316,13 +310,7 @@ namespace ChurchManager.ViewWindow
                     }
                     catch (Exception ex)
                     {
-                        try
-                        {
-                            File.AppendAllText(@"c:\branovan-error.txt", "\n \n 인증서버 접속 오류 M8: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
-                        }
-                        catch (Exception)
-                        {
-                        }
+                        CommUtility.fAppendErrorLog("\n \n 인증서버 접속 오류 M8: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
                     }
 
 
@@ -432,13 +420,7 @@ namespace ChurchManager.ViewWindow
                     }
                     catch (Exception ex)
                     {
-                        try
-                        {
-                            File.AppendAllText(@"c:\branovan-error.txt", "\n \n 인증서버 접속 오류 M8: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
-                        }
-                        catch (Exception)
-                        {
-                        }
+                        CommUtility.fAppendErrorLog("\n \n 인증서버 접속 오류 M8: \n \n" + (ex.InnerException != null ? ex.InnerException.Source : "") + ex.Message);
                     }
 
                     // Bar Setup
