@@ -635,12 +635,13 @@ namespace ChurchManager.ViewWindow
 
         /// <summary>
         /// Closes the document panel tied to one content value. Each value maps to a fixed panel
-        /// name, "panel0001" through "panel0022", and to the dock container that holds it.
+        /// name, "panel0001" through "panel0023", and to the dock container that holds it.
         /// </summary>
         protected internal void fCloseLayoutContent(OpenLayoutContent arg)
         {
             string strPaneSearch = "";
             BaseLayoutItem[] cItems = null;
+            DockLayoutManager dockContainer = this.DockContainerChristian;
 
             switch (arg)
             {
@@ -718,10 +719,12 @@ namespace ChurchManager.ViewWindow
                     break;
                 case OpenLayoutContent.OpenSetup:
                     strPaneSearch = "panel0019";
+                    dockContainer = this.DockContainerSetup;
                     cItems = this.DockContainerSetup.GetItems();
                     break;
                 case OpenLayoutContent.OpenSetupManager:
                     strPaneSearch = "panel0023";
+                    dockContainer = this.DockContainerSetup;
                     cItems = this.DockContainerSetup.GetItems();
                     break;
                 case OpenLayoutContent.OpenSystemUserManager:
@@ -732,6 +735,7 @@ namespace ChurchManager.ViewWindow
                 // Christian one.
                 case OpenLayoutContent.OpenMainHome:
                     strPaneSearch = "panel0021";
+                    dockContainer = this.DockContainerSetup;
                     cItems = this.DockContainerSetup.GetItems();
                     break;
                 case OpenLayoutContent.OpenCsHmoe:
@@ -763,7 +767,7 @@ namespace ChurchManager.ViewWindow
                         {
                             // The close request goes through the DockController of the container
                             // whose items were searched.
-                            ((arg == OpenLayoutContent.OpenSetup || arg == OpenLayoutContent.OpenSetupManager || arg == OpenLayoutContent.OpenMainHome) ? this.DockContainerSetup : this.DockContainerChristian).DockController.Close(cItems[qq]);
+                            dockContainer.DockController.Close(cItems[qq]);
                         }
                     }
                 }
