@@ -33,7 +33,7 @@ namespace ChurchManager.ViewWindow
         /// 시스템 라이센스 인증 및 관리 true / false
         /// </summary>
         /// <returns></returns>
-        protected internal bool mSystem_Permission_Init(string strErrorMsg)
+        protected internal bool mSystem_Permission_Init(ref string strErrorMsg)
         {
             strErrorMsg = "";
 

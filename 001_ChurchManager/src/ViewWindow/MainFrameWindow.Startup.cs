@@ -337,9 +337,7 @@ namespace ChurchManager.ViewWindow
                     }
 
                     string msgstr = "";
-                    // msgstr is passed by value, so the message box shows the string as it is
-                    // here, not any text the call builds.
-                    if (mSystem_Permission_Init(msgstr) == false)
+                    if (mSystem_Permission_Init(ref msgstr) == false)
                     {
                         MessageBox.Show(msgstr, "", MessageBoxButton.OK, MessageBoxImage.Hand);
                         App.ThisDeEnd = true;
@@ -457,7 +455,7 @@ namespace ChurchManager.ViewWindow
                     }
 
                     string msgstr2 = "";
-                    if (mSystem_Permission_Init(msgstr2) == false)
+                    if (mSystem_Permission_Init(ref msgstr2) == false)
                     {
                         MessageBox.Show(msgstr2, "", MessageBoxButton.OK, MessageBoxImage.Hand);
                         App.ThisDeEnd = true;
