@@ -226,7 +226,7 @@ namespace ChurchManager.ViewWindow
             try
             {
                 //업데이트 xml 이 있으면 가져와서 버전체크함...
-                string _UrlXmlPath = "http://update.example/lite_net_v3_deploy/update/AppUpdateInfo.xml";
+                string _UrlXmlPath = "https://update.example/lite_net_v3_deploy/update/AppUpdateInfo.xml";
                 string _SourcePath = System.IO.Directory.GetCurrentDirectory() + "\\ApplicationInfo.xml";
                 string _Version = "";
                 
