@@ -400,10 +400,6 @@ namespace ChurchManager.ViewWindow.Pages
 
         private void button_Apply_Click(object sender, RoutedEventArgs e)
         {
-            textBox_yy.Text = App.appDateTimeNowInit.Year.ToString();
-            textBox_mm.Text = App.appDateTimeNowInit.Month.ToString();
-            textBox_dd.Text = App.appDateTimeNowInit.Day.ToString();
-
             String getStr = String.Format("{0}년 {1}월 {2}일", textBox_yy.Text, textBox_mm.Text, textBox_dd.Text);
             textBlock_WriteDay.Text = getStr;
         }

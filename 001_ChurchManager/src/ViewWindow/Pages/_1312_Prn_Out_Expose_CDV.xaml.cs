@@ -323,11 +323,6 @@ namespace ChurchManager.ViewWindow.Pages
         #region "검색한 페이지 적용일자 수정"
         private void button_Apply_Click(object sender, RoutedEventArgs e)
         {
-            // The write date is always reset to today as of the last search; the year, month and
-            // day boxes are overwritten, not read.
-            textBox_yy.Text = App.appDateTimeNowInit.Year.ToString();
-            textBox_mm.Text = App.appDateTimeNowInit.Month.ToString();
-            textBox_dd.Text = App.appDateTimeNowInit.Day.ToString();
             string getperdate = string.Format("{0}년 {1}월 {2}일", textBox_yy.Text, textBox_mm.Text, textBox_dd.Text);
             textBlock_WriteDay.Text = getperdate;
         }
