@@ -523,7 +523,7 @@ from christ_code ccm
             sqlCmdPartFieldList.Append(sqlCmdPartSplit + "CD_DELETED");
             if (CommUtility.fDataDbNullToEmpty(addRow["CD_DELETED"]))
             {
-                sqlCmdPartValueList.Append(string.Format("{0}1", sqlCmdPartSplit));
+                sqlCmdPartValueList.Append(string.Format("{0}0", sqlCmdPartSplit));
             }
             else
             {
