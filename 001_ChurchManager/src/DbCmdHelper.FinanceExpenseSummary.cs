@@ -41,8 +41,14 @@ namespace ChurchManager
 
             string strWhereKey = " AND ";
 
+            if (!string.IsNullOrWhiteSpace(argFilterYear))
+            {
+                sbQry.Append(strWhereKey + " EXTRACT( YEAR FROM EXA.FO_OUT_DATE ) = @FilterYear ");
+                qryParams.Add(new FbParameter("@FilterYear", argFilterYear.Trim().Replace("'", "")));
+            }
+
             // The same argument is tested twice, so only argSearchDate controls this exact-date
-            // filter. argFilterYear is not used in this method.
+            // filter.
             if (!string.IsNullOrWhiteSpace(argSearchDate) || !string.IsNullOrWhiteSpace(argSearchDate))
             {
                 sbQry.Append(strWhereKey + " ( ");
