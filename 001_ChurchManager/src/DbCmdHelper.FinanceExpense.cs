@@ -88,6 +88,7 @@ namespace ChurchManager
             sbQuery.Append(" left outer join christ_code cca on (ccm.cd_d1  = cca.cd_seq) ");
             sbQuery.Append(" left outer join christ_code ccb on (ccm.cd_d2 = ccb.cd_seq) ");
             sbQuery.Append(" left outer join christ_code ccc on (ccm.cd_d3 = ccc.cd_seq) ");
+            sbQuery.Append(" LEFT OUTER JOIN ORGANIZATION_MASTER AS OM ON (FO.FO_ORG_SEQ = OM.OM_SEQ) ");
 
             sbQueryTotalCount.Append("SELECT COUNT(FO.FO_SEQ) AS MAXROWS FROM FINANCE_EXPENSE FO LEFT OUTER JOIN ORGANIZATION_MASTER AS OM ON (FO.FO_ORG_SEQ = OM.OM_SEQ)");
 
@@ -219,6 +220,63 @@ namespace ChurchManager
                     sbQuery.Append(String.Format(" {0} FO.FO_PAY_TYPE = {1} ", strOrCond1, strParam));
                     sbQueryTotalCount.Append(String.Format(" {0} FO.FO_PAY_TYPE = {1} ", strOrCond1, strParam));
                     dicParams[strParam] = argArrayPay_Type[i].ToString();
+                    strOrCond1 = " OR ";
+                }
+
+                sbQuery.Append(" ) ");
+                sbQueryTotalCount.Append(" ) ");
+            }
+            /// 기관코드
+            if (argArrayFO_ORG != null && argArrayFO_ORG.Count > 0)
+            {
+                sbQuery.Append(" AND ( ");
+                sbQueryTotalCount.Append(" AND ( ");
+
+                String strOrCond1 = "";
+                for (int i = 0; i < argArrayFO_ORG.Count; i++)
+                {
+                    String strParam = "@Org" + i;
+                    sbQuery.Append(String.Format(" {0} FO.FO_ORG_SEQ = {1} ", strOrCond1, strParam));
+                    sbQueryTotalCount.Append(String.Format(" {0} FO.FO_ORG_SEQ = {1} ", strOrCond1, strParam));
+                    dicParams[strParam] = argArrayFO_ORG[i].ToString();
+                    strOrCond1 = " OR ";
+                }
+
+                sbQuery.Append(" ) ");
+                sbQueryTotalCount.Append(" ) ");
+            }
+            /// 목적선교회
+            if (argFO_ORG_NAME != null && argFO_ORG_NAME.Count > 0)
+            {
+                sbQuery.Append(" AND ( ");
+                sbQueryTotalCount.Append(" AND ( ");
+
+                String strOrCond1 = "";
+                for (int i = 0; i < argFO_ORG_NAME.Count; i++)
+                {
+                    String strParam = "@OrgName" + i;
+                    sbQuery.Append(String.Format(" {0} OM.OM_DEPART_NAME = {1} ", strOrCond1, strParam));
+                    sbQueryTotalCount.Append(String.Format(" {0} OM.OM_DEPART_NAME = {1} ", strOrCond1, strParam));
+                    dicParams[strParam] = argFO_ORG_NAME[i].ToString();
+                    strOrCond1 = " OR ";
+                }
+
+                sbQuery.Append(" ) ");
+                sbQueryTotalCount.Append(" ) ");
+            }
+            /// 목적미션구분
+            if (argFo_OrgType != null && argFo_OrgType.Count > 0)
+            {
+                sbQuery.Append(" AND ( ");
+                sbQueryTotalCount.Append(" AND ( ");
+
+                String strOrCond1 = "";
+                for (int i = 0; i < argFo_OrgType.Count; i++)
+                {
+                    String strParam = "@OrgType" + i;
+                    sbQuery.Append(String.Format(" {0} OM.OM_GROUP_CD_FK = {1} ", strOrCond1, strParam));
+                    sbQueryTotalCount.Append(String.Format(" {0} OM.OM_GROUP_CD_FK = {1} ", strOrCond1, strParam));
+                    dicParams[strParam] = argFo_OrgType[i].ToString();
                     strOrCond1 = " OR ";
                 }
 
